@@ -1,0 +1,29 @@
+using System.Threading.Tasks;
+using Plugin.Fingerprint.Abstractions;
+
+namespace SyvaNix.Interfaces
+{
+    /// <summary>
+    /// Authenticate returns an int code rather than a plugin result type.
+    /// </summary>
+    public interface IFingerprintScannerInterface
+    {
+        Task<FingerprintAvailability> HasReader();
+        Task<int> Authenticate(string msg, string cancelText, string fallbackText);
+    }
+
+    /// <summary>
+    /// The spelling differs from the plugin's FingerprintAvailability returned by HasReader, so the
+    /// two are separate types.
+    /// </summary>
+    public enum FingerprintAvalability
+    {
+        Available,
+        NoImplementation,
+        NoApi,
+        NoPermission,
+        NoSensor,
+        NoFingerprint,
+        Unknown
+    }
+}
