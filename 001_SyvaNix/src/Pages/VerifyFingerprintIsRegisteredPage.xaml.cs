@@ -32,7 +32,7 @@ namespace SyvaNix.Pages
             var authResult = await DependencyService.Get<IFingerprintScannerInterface>().Authenticate(ResourceFiles.Strings.ScanYourFingerprint, ResourceFiles.Strings.Cancel, ResourceFiles.Strings.FallbackText);
             // Authenticate returns an int, so it is compared with the enum's integer value. Any
             // result other than Succeeded, including a cancel, takes the failure path.
-            if (authResult == (int)Plugin.Fingerprint.Abstractions.FingerprintAuthenticationResult.Succeeded)
+            if (authResult == (int)Plugin.Fingerprint.Abstractions.FingerprintAuthenticationResultStatus.Succeeded)
             {
                 await Navigation.PushAsync(new TieFingerprintToCredentials());
             }

@@ -1,8 +1,10 @@
 using Newtonsoft.Json;
-using ResourceFiles = SyvaNix.ResourceFiles.Strings;
 
 namespace SyvaNix.ViewModels
 {
+    // Inside the namespace, so the alias wins over the SyvaNix.ResourceFiles namespace.
+    using ResourceFiles = SyvaNix.ResourceFiles.Strings;
+
     /// <summary>
     /// Holds the sign-in fields sent with a login request, plus the localized texts shown on the
     /// login screen.

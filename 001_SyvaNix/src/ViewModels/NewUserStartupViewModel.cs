@@ -1,7 +1,9 @@
-using ResourceFiles = SyvaNix.ResourceFiles.Strings;
 
 namespace SyvaNix.ViewModels
 {
+    // Inside the namespace, so the alias wins over the SyvaNix.ResourceFiles namespace.
+    using ResourceFiles = SyvaNix.ResourceFiles.Strings;
+
     /// <summary>
     /// State for the first-run wizard: button texts, visibility of the previous and next buttons,
     /// and a yes/no switch.

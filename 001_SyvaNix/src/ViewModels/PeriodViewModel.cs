@@ -2,10 +2,12 @@ using System.Collections.ObjectModel;
 using System.Linq;
 using SyvaNix.Models;
 using Xamarin.Forms;
-using ResourceFiles = SyvaNix.ResourceFiles.Strings;
 
 namespace SyvaNix.ViewModels
 {
+    // Inside the namespace, so the alias wins over the SyvaNix.ResourceFiles namespace.
+    using ResourceFiles = SyvaNix.ResourceFiles.Strings;
+
     /// <summary>
     /// One selectable period in the list. The shared BackColor gives alternating row shading.
     /// </summary>

@@ -2,10 +2,12 @@ using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using SyvaNix.Models;
 using Xamarin.Forms;
-using ResourceFiles = SyvaNix.ResourceFiles.Strings;
 
 namespace SyvaNix.ViewModels
 {
+    // Inside the namespace, so the alias wins over the SyvaNix.ResourceFiles namespace.
+    using ResourceFiles = SyvaNix.ResourceFiles.Strings;
+
     /// <summary>
     /// One line of the level summary, with its actual and compressed values shown side by side.
     /// </summary>
