@@ -5,6 +5,8 @@ using Plugin.Fingerprint.Dialog;
 using System;
 using System.Threading.Tasks;
 
+[assembly: Xamarin.Forms.Dependency(typeof(SyvaNix.Droid.Interfaces.FingerprintScanner))]
+
 namespace SyvaNix.Droid.Interfaces
 {
     public class FingerprintScanner : IFingerprintScannerInterface

@@ -6,6 +6,8 @@ using System;
 using System.Globalization;
 using Xamarin.Forms;
 
+[assembly: Xamarin.Forms.Dependency(typeof(SyvaNix.Droid.Interfaces.RenveVoInterfaces))]
+
 namespace SyvaNix.Droid.Interfaces
 {
     public class RenveVoInterfaces : Java.Lang.Object, IRenveVoInterfaces
