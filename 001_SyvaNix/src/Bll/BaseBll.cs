@@ -12,9 +12,10 @@ namespace SyvaNix.Bll
     {
         /// <summary>
         /// Every request name is appended straight after this prefix. It ends in '/', so request
-        /// names must be relative, with no leading slash, or the path gains "//".
+        /// names must be relative, with no leading slash, or the path gains "//". The setting
+        /// RENVEVO_SERVICE_URL, read once, points it at another service.
         /// </summary>
-        private static readonly String baseAddress = "https://ws2.backoffice.example/RenveVoRest/api/v2/renvevo/";
+        private static readonly String baseAddress = Environment.GetEnvironmentVariable("RENVEVO_SERVICE_URL") ?? "https://ws2.backoffice.example/RenveVoRest/api/v2/renvevo/";
         /// <summary>
         /// Static and shared by every instance. Each web call and FormatIp overwrites it with the
         /// local time at the moment the call starts, not when it ends. Writes are not synchronized,
