@@ -24,7 +24,7 @@ namespace Xamarin.Forms.Platform.Android
         public static bool Quit;
 
         private static readonly List<Prompt> Prompts = new List<Prompt>();
-        private static readonly List<Action<string>> Actions = new List<Action<string>>();
+        private static readonly List<(string Verb, Action<string> Act)> Actions = new List<(string, Action<string>)>();
         private static Application _app;
         private static Page _shown;
 
@@ -158,7 +158,9 @@ namespace Xamarin.Forms.Platform.Android
             }
             if (number < 1 || number > Actions.Count)
                 throw new InvalidOperationException($"no element {number}");
-            Actions[number - 1]((verb == "type" ? "type " : verb + " ") + rest);
+            if (Actions[number - 1].Verb != verb)
+                throw new InvalidOperationException($"element {number} takes: {Actions[number - 1].Verb}");
+            Actions[number - 1].Act(rest);
         }
 
         public static void Render()
@@ -168,7 +170,7 @@ namespace Xamarin.Forms.Platform.Android
             Line("------------------------------------------------------------");
             Line($"== {page?.Title} ({page?.GetType().Name})");
             foreach (var item in page?.ToolbarItems ?? new List<ToolbarItem>())
-                Add($"[toolbar] {item.Text}", c => ((IMenuItemController)item).Activate());
+                Add($"[toolbar] {item.Text}", "tap", c => ((IMenuItemController)item).Activate());
             if (page is ContentPage cp)
                 RenderView(cp.Content, "");
             var prompt = OpenPrompt;
@@ -182,9 +184,9 @@ namespace Xamarin.Forms.Platform.Android
             }
         }
 
-        private static void Add(string text, Action<string> action)
+        private static void Add(string text, string verb, Action<string> action)
         {
-            Actions.Add(action);
+            Actions.Add((verb, action));
             Line($"[{Actions.Count}] {text}");
         }
 
@@ -200,27 +202,30 @@ namespace Xamarin.Forms.Platform.Android
                         return;
                     var tap = Tap(label);
                     if (tap != null)
-                        Add($"{indent}{Flat(text)} (tap)", c => tap.SendTapped(label));
+                        Add($"{indent}{Flat(text)} (tap)", "tap", c => tap.SendTapped(label));
                     else
                         Line($"    {indent}{Flat(text)}");
                     return;
                 case Entry entry:
                     Add($"{indent}entry: {(entry.IsPassword ? new string('*', entry.Text?.Length ?? 0) : entry.Text)}",
-                        c => entry.Text = c.StartsWith("type ") ? c.Substring(5) : throw Wrong("type"));
+                        "type", c => entry.Text = c);
                     return;
                 case SearchBar search:
                     Add($"{indent}search [{search.Placeholder}]: {search.Text}",
-                        c => search.Text = c.StartsWith("type ") ? c.Substring(5) : throw Wrong("type"));
+                        "type", c => search.Text = c);
                     return;
                 case Switch sw:
-                    Add($"{indent}switch: {(sw.IsToggled ? "on" : "off")}", c => sw.IsToggled = !sw.IsToggled);
+                    Add($"{indent}switch: {(sw.IsToggled ? "on" : "off")}", "toggle", c => sw.IsToggled = !sw.IsToggled);
                     return;
                 case Button button:
-                    Add($"{indent}button: {button.Text}", c => button.SendClicked());
+                    Add($"{indent}button: {button.Text}", "tap", c => button.SendClicked());
                     return;
                 case Image image:
                     var imageTap = Tap(image);
-                    Add($"{indent}image: {(image.Source as FileImageSource)?.File}", c => (imageTap ?? throw Wrong("nothing")).SendTapped(image));
+                    if (imageTap != null)
+                        Add($"{indent}image: {(image.Source as FileImageSource)?.File} (tap)", "tap", c => imageTap.SendTapped(image));
+                    else
+                        Line($"    {indent}image: {(image.Source as FileImageSource)?.File}");
                     return;
                 case ActivityIndicator busy:
                     if (busy.IsRunning)
@@ -246,7 +251,7 @@ namespace Xamarin.Forms.Platform.Android
                         Line($"    {indent}{section.Title}");
                         foreach (var cell in section)
                             if (cell is SwitchCell sc)
-                                Add($"{indent}  {sc.Text}: {(sc.On ? "on" : "off")}", c => sc.On = !sc.On);
+                                Add($"{indent}  {sc.Text}: {(sc.On ? "on" : "off")}", "toggle", c => sc.On = !sc.On);
                     }
                     return;
                 case ScrollView scroll:
@@ -275,7 +280,7 @@ namespace Xamarin.Forms.Platform.Android
                     {
                         int gi = g, ii = i;
                         var cell = group[i];
-                        Add($"{indent}  {CellText(cell)}", c => list.NotifyRowTapped(gi, ii, cell));
+                        Add($"{indent}  {CellText(cell)}", "tap", c => list.NotifyRowTapped(gi, ii, cell));
                     }
                 }
                 return;
@@ -284,7 +289,7 @@ namespace Xamarin.Forms.Platform.Android
             {
                 var ii = i;
                 var cell = items[i];
-                Add($"{indent}{CellText(cell)}", c => list.NotifyRowTapped(ii, cell));
+                Add($"{indent}{CellText(cell)}", "tap", c => list.NotifyRowTapped(ii, cell));
             }
         }
 
@@ -320,10 +325,6 @@ namespace Xamarin.Forms.Platform.Android
             return Regex.Replace(text.Trim(), @"\s*\r?\n\s*", " / ");
         }
 
-        private static Exception Wrong(string verb)
-        {
-            return new InvalidOperationException(verb == "nothing" ? "nothing happens on a tap here" : $"use: {verb} N ...");
-        }
 
         public class Prompt
         {
