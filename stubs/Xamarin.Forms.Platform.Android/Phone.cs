@@ -168,7 +168,8 @@ namespace Xamarin.Forms.Platform.Android
             Actions.Clear();
             var page = CurrentPage;
             Line("------------------------------------------------------------");
-            Line($"== {page?.Title} ({page?.GetType().Name})");
+            var depth = (_app?.MainPage as NavigationPage)?.Navigation.NavigationStack.Count ?? 1;
+            Line($"== {page?.Title} ({page?.GetType().Name}, page {depth} of the stack)");
             foreach (var item in page?.ToolbarItems ?? new List<ToolbarItem>())
                 Add($"[toolbar] {item.Text}", "tap", c => ((IMenuItemController)item).Activate());
             if (page is ContentPage cp)
@@ -198,11 +199,11 @@ namespace Xamarin.Forms.Platform.Android
             {
                 case Label label:
                     var text = label.FormattedText?.ToString() ?? label.Text;
-                    if (string.IsNullOrWhiteSpace(text))
-                        return;
                     var tap = Tap(label);
+                    if (string.IsNullOrWhiteSpace(text) && tap == null)
+                        return;
                     if (tap != null)
-                        Add($"{indent}{Flat(text)} (tap)", "tap", c => tap.SendTapped(label));
+                        Add($"{indent}{(string.IsNullOrWhiteSpace(text) ? "(empty)" : Flat(text))} (tap)", "tap", c => tap.SendTapped(label));
                     else
                         Line($"    {indent}{Flat(text)}");
                     return;

@@ -224,7 +224,7 @@ namespace SyvaNix.Pages
                     result.Add(r);
                 else if (!string.IsNullOrWhiteSpace(r.PinNumber) && r.PinNumber.ToLower().Contains(lcSearch))
                     result.Add(r);
-                else if (!string.IsNullOrWhiteSpace(r.Tele) && r.Tele.ToLower().Contains(lcSearch))
+                else if (!string.IsNullOrWhiteSpace(r.Phone) && r.Phone.ToLower().Contains(lcSearch))
                     result.Add(r);
                 else if (!string.IsNullOrWhiteSpace(r.EntryDate) && r.EntryDate.ToLower().Contains(lcSearch))
                     result.Add(r);

@@ -216,7 +216,7 @@ namespace SyvaNix.Pages
                 {
                     if (!string.IsNullOrWhiteSpace(row.PinNumber) && row.PinNumber.ToLower().Contains(searchText))
                         filteredData.Add(row);
-                    else if (!string.IsNullOrWhiteSpace(row.Tele) && row.Tele.ToLower().Contains(searchText))
+                    else if (!string.IsNullOrWhiteSpace(row.Phone) && row.Phone.ToLower().Contains(searchText))
                         filteredData.Add(row);
                     else if (!string.IsNullOrWhiteSpace(row.LastOrderDate) && row.LastOrderDate.ToLower().Contains(searchText))
                         filteredData.Add(row);

@@ -129,8 +129,9 @@ namespace SyvaNix.Pages
                 _vm = new Rep8PartnersSortedByPointsViewModel(_token, models);
                 BindingContext = _vm;
                 lv.ItemsSource = Level != 200 ? _vm.Data.Where(d => d.Level == Level.ToString()) : _vm.Data;
-                // This subscribes on each successful load, so after a compression toggle a tap can
-                // be handled more than once.
+                // Removing the handler before adding it keeps one subscription, even though
+                // LoadData runs again after every compression toggle.
+                lv.ItemTapped -= LvOnItemTapped;
                 lv.ItemTapped += LvOnItemTapped;
                 _vm.Title = Strings.Report8Title;
             }
@@ -201,7 +202,7 @@ namespace SyvaNix.Pages
                     foundRows.Add(row);
                     continue;
                 }
-                if (!string.IsNullOrWhiteSpace(row.Tele) && row.Tele.ToLower().Contains(find))
+                if (!string.IsNullOrWhiteSpace(row.Phone) && row.Phone.ToLower().Contains(find))
                 {
                     foundRows.Add(row);
                     continue;
