@@ -55,6 +55,7 @@ namespace Xamarin.Forms.Platform.Android
             _app = application;
             _shown = null;
             Prompts.Clear();
+            Loop.Reset();
             application.SendStart();
             Attach(application.MainPage);
             ShowPage();
@@ -361,6 +362,17 @@ namespace Xamarin.Forms.Platform.Android
         private Thread _thread;
 
         public bool IsMainThread => Thread.CurrentThread == _thread;
+
+        /// <summary>
+        /// A new start: work left over from an earlier one is dropped.
+        /// </summary>
+        public void Reset()
+        {
+            while (_queue.TryTake(out _))
+            {
+            }
+            _outstanding = 0;
+        }
 
         public void Attach()
         {
