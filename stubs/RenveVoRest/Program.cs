@@ -16,7 +16,7 @@ var data = JsonSerializer.Deserialize<Data>(File.ReadAllText(Path.Combine(AppCon
 var backoffice = new Backoffice(data);
 var api = app.MapGroup("/RenveVoRest/api/v2/renvevo");
 
-// A good login gives a new ticket; a bad one ErrorCode 0.
+// A good login gives a new ticket; a bad one ErrorCode 0 and no ticket.
 api.MapPost("/RenveVoLogin", (Logon logon) => backoffice.Login(logon));
 
 // The no-data marker stands in for every report when the ticket is unknown or expired.
@@ -176,7 +176,7 @@ public class Backoffice
     {
         var user = _data.Users.FirstOrDefault(u => string.Equals(u.Login, logon.UserName, StringComparison.OrdinalIgnoreCase) && u.Password == logon.Password);
         if (user == null)
-            return new { ErrorCode = 0, ErrorStr = "Unknown user name or wrong password" };
+            return new { ErrorCode = 0, ErrorStr = "Unknown user name or wrong password", Ticket = (string)null };
         var ticket = Guid.NewGuid().ToString("N");
         _tickets[ticket] = (user, DateTime.UtcNow);
         return new

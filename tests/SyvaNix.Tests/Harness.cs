@@ -127,6 +127,15 @@ namespace SyvaNix.Tests
             Idle();
         }
 
+        /// <summary>
+        /// Taps a month of 2026 on the periods page: 0 is December.
+        /// </summary>
+        public static void Period(int month)
+        {
+            Find<ListView>().NotifyRowTapped(0, month, null);
+            Idle();
+        }
+
         public static object[] Rows => Find<ListView>().ItemsSource.Cast<object>().ToArray();
 
         public static string Dialog => Phone.OpenPrompt == null ? null : string.Join(" / ", Phone.OpenPrompt.Lines);
@@ -156,8 +165,7 @@ namespace SyvaNix.Tests
         public static void OpenReport(string menuTitle, int period = 0)
         {
             SignIn();
-            Find<ListView>().NotifyRowTapped(0, period, null);
-            Idle();
+            Period(period);
             Row(Array.FindIndex(Rows, r => ((Pages.MainMenuPage.MenuItem)r).Title == menuTitle));
         }
     }
