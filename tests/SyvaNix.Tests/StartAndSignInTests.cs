@@ -118,14 +118,19 @@ namespace SyvaNix.Tests
             Assert.StartsWith("[fingerprint]", Ui.Dialog);
         }
 
-        [Fact]
-        public void FingerprintSetupTestsTheLoginAndSavesTheCredentials()
+        private static void BeginFingerprintSetup()
         {
             Harness.ClearSettings();
             Settings.PerformedInitialSetup = true;
             Ui.Start();
             Ui.Tap(Ui.Label("Set up fingerprint sign-in"));
             Ui.Click("Begin fingerprint test");
+        }
+
+        [Fact]
+        public void FingerprintSetupTestsTheLoginAndSavesTheCredentials()
+        {
+            BeginFingerprintSetup();
             Ui.Answer("touch the sensor");
             Assert.IsType<TieFingerprintToCredentials>(Ui.Page);
             Ui.Type(0, "ann.carter");
@@ -140,11 +145,7 @@ namespace SyvaNix.Tests
         [Fact]
         public void FailedSetupScanAlertsAndGoesBack()
         {
-            Harness.ClearSettings();
-            Settings.PerformedInitialSetup = true;
-            Ui.Start();
-            Ui.Tap(Ui.Label("Set up fingerprint sign-in"));
-            Ui.Click("Begin fingerprint test");
+            BeginFingerprintSetup();
             Ui.Answer("another finger");
             Assert.StartsWith("[alert] Scan not detected", Ui.Dialog);
             Ui.Answer("OK");
