@@ -127,7 +127,16 @@ namespace Xamarin.Forms.Platform.Android
                 {
                     Line($"[error] {ex.GetType().Name}: {ex.Message}");
                 }
-                RunUntilIdle();
+                try
+                {
+                    RunUntilIdle();
+                }
+                catch (Exception ex)
+                {
+                    // As on a phone, an exception that the app does not handle ends the app.
+                    Line($"[the app has stopped] {ex.GetType().Name}: {ex.Message}");
+                    return;
+                }
                 Render();
             }
         }

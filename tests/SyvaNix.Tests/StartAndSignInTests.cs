@@ -1,3 +1,4 @@
+using System.Linq;
 using Microsoft.AppCenter;
 using SyvaNix.Helpers;
 using SyvaNix.Pages;
@@ -73,6 +74,8 @@ namespace SyvaNix.Tests
             Ui.Type(0, "ann.carter");
             Ui.Type(1, "Spring2026");
             Ui.Find<Switch>().IsToggled = true;
+            Ui.Page.Descendants().OfType<Switch>().Last().IsToggled = true;
+            Assert.False(Ui.Page.FindByName<Entry>("tbPassword").IsPassword);
             Ui.Click("Login");
             Assert.IsType<PeriodsPage>(Ui.Page);
 
