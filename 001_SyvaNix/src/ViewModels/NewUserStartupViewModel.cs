@@ -1,4 +1,3 @@
-
 namespace SyvaNix.ViewModels
 {
     // Inside the namespace, so the alias wins over the SyvaNix.ResourceFiles namespace.
