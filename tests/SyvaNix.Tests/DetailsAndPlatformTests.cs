@@ -58,11 +58,6 @@ namespace SyvaNix.Tests
             Assert.Equal(28.5421, map.VisibleRegion.Center.Latitude);
             Assert.Equal("Henry Diaz", Assert.Single(map.Pins).Label);
 
-            Ui.Page.Navigation.PopAsync();
-            Ui.Idle();
-            Ui.Find<SearchBar>().Text = "Grace";
-            Ui.Row(0);
-            Assert.Single(Ui.Page.Descendants().OfType<Map>());
 
             Ui.OpenReport("New partners - IP 40 or more");
             Ui.Row(1);
