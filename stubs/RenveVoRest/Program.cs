@@ -38,10 +38,14 @@ api.MapGet("/Rep2NoOrders/{ticket}/{period}/{compress}/", (string ticket, string
 
 // Top sponsors: members who sponsored new partners, with their bonus qualification.
 api.MapGet("/Rep3TopSponsors/{ticket}/{period}/{compress}/", (string ticket, string period, int compress) =>
-    backoffice.Report(ticket, period, compress, r => backoffice.NewRecruits(r.M, period).Any(), r => new
+    backoffice.Report(ticket, period, compress, r => backoffice.NewRecruits(r.M, period).Any(), r =>
     {
-        r.Row.FName1, r.Row.FName2, r.Row.DownLevel, r.Row.PinNumber, IsBonusQualified = r.P?.Bonus ?? false,
-        TextInfo = $"New partners: {backoffice.NewRecruits(r.M, period).Count()} [{string.Join(", ", backoffice.NewRecruits(r.M, period).Select(n => n.Name))}]"
+        var recruits = backoffice.NewRecruits(r.M, period).Select(n => n.Name).ToList();
+        return new
+        {
+            r.Row.FName1, r.Row.FName2, r.Row.DownLevel, r.Row.PinNumber, IsBonusQualified = r.P?.Bonus ?? false,
+            TextInfo = $"New partners: {recruits.Count} [{string.Join(", ", recruits)}]"
+        };
     }));
 
 // ASAPs: A possibly cancelled (ASAP on, no order this period), B cancelled this period.

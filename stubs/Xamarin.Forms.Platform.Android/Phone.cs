@@ -152,8 +152,7 @@ namespace Xamarin.Forms.Platform.Android
                 var prompt = OpenPrompt ?? throw new InvalidOperationException("no dialog is open");
                 if (number < 1 || number > prompt.Buttons.Length)
                     throw new InvalidOperationException("no such answer");
-                Prompts.Remove(prompt);
-                prompt.Answered.SetResult(number - 1);
+                prompt.Answer(number - 1);
                 return;
             }
             if (OpenPrompt != null)
@@ -354,8 +353,13 @@ namespace Xamarin.Forms.Platform.Android
             /// </summary>
             public void Choose(string button)
             {
+                Answer(Array.IndexOf(Buttons, button));
+            }
+
+            internal void Answer(int index)
+            {
                 Prompts.Remove(this);
-                Answered.SetResult(Array.IndexOf(Buttons, button));
+                Answered.SetResult(index);
             }
         }
     }
