@@ -198,10 +198,13 @@ namespace SyvaNix.Tests
         }
 
         [Fact]
-        public void DemoLoginGetsSampleRowsWithoutTheService()
+        public void DemoAccountSignsInAndGetsSampleRowsWithoutTheService()
         {
-            var demo = new RenveVoTokenModel { LoginName = "AppleAppApproval001", Ticket = "none" };
-            Assert.Equal(20, new Rep1OsrpBll().GetTheData(demo).Result.Length);
+            Ui.SignIn("AppleAppApproval001", "Review2026");
+            Ui.Period(0);
+            var demo = (RenveVoTokenModel)typeof(MainMenuPage).GetField("_token", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Ui.Page);
+            // The service knows no such ticket: the rows can only come from the Bll classes.
+            demo.Ticket = "none";
             Assert.NotEmpty(new Rep2NewPartnerBll().GetTheData(demo).Result);
             Assert.NotEmpty(new Rep3TopSponsorsBll().GetTheData(demo).Result);
             Assert.NotEmpty(new Rep4CancelledAsapsBll().GetTheData(demo).Result);
@@ -209,6 +212,8 @@ namespace SyvaNix.Tests
             Assert.NotEmpty(new Rep6NewPartnersBll().GetTheData(demo).Result);
             Assert.Equal("Tommie Storie", new Rep7NewQualificationsBll().GetTheData(demo).Result[0].FName1);
             Assert.Equal(20, new Rep8PartnersSortedByPointsBll().GetTheData(demo).Result.Length);
+            Ui.Row(1);
+            Assert.Equal(20, Ui.Rows.Length);
         }
     }
 }

@@ -112,13 +112,15 @@ namespace SyvaNix.Tests
         }
 
         [Fact]
-        public void BadScanOffersAnotherTry()
+        public void BadScanOffersAnotherTryWhoseGoodScanSignsIn()
         {
             StartWithFingerprint();
             Ui.Answer("another finger");
             Assert.StartsWith("[alert] Bad scan", Ui.Dialog);
             Ui.Answer("Try again");
             Assert.StartsWith("[fingerprint]", Ui.Dialog);
+            Ui.Answer("touch the sensor");
+            Assert.IsType<PeriodsPage>(Ui.Page);
         }
 
         private static void BeginFingerprintSetup()

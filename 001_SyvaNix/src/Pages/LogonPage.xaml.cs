@@ -128,8 +128,11 @@ namespace SyvaNix.Pages {
                         default:
                             if (await DisplayAlert(_vm.BadScan, _vm.CouldNotReadFingerprint, _vm.TryAgain,
                                 _vm.WillEnterCredentials)) {
-                                await DependencyService.Get<IFingerprintScannerInterface>().Authenticate(
-                                    Strings.ScanYourFingerprint, Strings.Cancel, Strings.FallbackText);
+                                // A good scan on the retry signs in as a good first scan does.
+                                if (await DependencyService.Get<IFingerprintScannerInterface>().Authenticate(
+                                    Strings.ScanYourFingerprint, Strings.Cancel, Strings.FallbackText) == 1) {
+                                    goto case 1;
+                                }
                             }
 
                             break;

@@ -75,7 +75,7 @@ namespace SyvaNix.Pages
             // The level is compared as text against each row's Level string, so "3" matches only a
             // row whose Level is exactly "3".
             lv.ItemsSource = Level != 200
-                ? _vm.Data.Where(d => d.Level == Level.ToString())
+                ? _vm.Data.Where(d => d.Level == Level.ToString()).ToList()
                 : _vm.Data;
 
             // Clearing the search text raises SearchBar_OnTextChanged with empty text, which
@@ -157,7 +157,7 @@ namespace SyvaNix.Pages
                 BindingContext = _vm;
 
                 lv.ItemsSource = Level != 200
-                    ? _vm.Data.Where(d => d.Level == Level.ToString())
+                    ? _vm.Data.Where(d => d.Level == Level.ToString()).ToList()
                     : _vm.Data;
             }
             finally
@@ -207,7 +207,7 @@ namespace SyvaNix.Pages
             string lcSearch = e.NewTextValue.Trim().ToLower();
             if (string.IsNullOrWhiteSpace(lcSearch))
             {
-                lv.ItemsSource = data;
+                lv.ItemsSource = data.ToList();
                 return;
             }
 

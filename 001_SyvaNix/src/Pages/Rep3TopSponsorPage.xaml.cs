@@ -67,7 +67,7 @@ namespace SyvaNix.Pages
 			ToolbarItems[0].Text = $"{Strings.LevelShort} {(Level == 200 ? "" : Level.ToString())}";
 			// Rows store the level as a string, so the filter compares against Level.ToString().
 			lv.ItemsSource = Level != 200
-				? _vm.Data.Where(d => d.Level == Level.ToString())
+				? _vm.Data.Where(d => d.Level == Level.ToString()).ToList()
 				: _vm.Data;
 			// Clearing the search raises TextChanged, which re-applies the level filter and
 			// recomputes the row colours.
@@ -153,7 +153,7 @@ namespace SyvaNix.Pages
 				BindingContext = _vm;
 
 				lv.ItemsSource = Level != 200
-					? _vm.Data.Where(d =>  d.Level == Level.ToString())
+					? _vm.Data.Where(d =>  d.Level == Level.ToString()).ToList()
 					: _vm.Data;
 			}
 			finally
@@ -208,7 +208,7 @@ namespace SyvaNix.Pages
 			// If the query is an empty string, then wipe the search.
 			if (string.IsNullOrWhiteSpace(textQuery))
 			{
-				lv.ItemsSource = itemsToQuery;
+				lv.ItemsSource = itemsToQuery.ToList();
 				return;
 			}
 

@@ -68,7 +68,7 @@ namespace SyvaNix.Pages
 
             // With a level chosen, the list shows only rows whose Level text equals that number;
             // 200 means no filter and shows all rows.
-            lv.ItemsSource = Level != 200 ? _vm.Data.Where(d => d.Level == Level.ToString()) : _vm.Data;
+            lv.ItemsSource = Level != 200 ? _vm.Data.Where(d => d.Level == Level.ToString()).ToList() : _vm.Data;
             Search.Text = "";
 
             _vm?.SetLegends();
@@ -142,7 +142,7 @@ namespace SyvaNix.Pages
                 };
                 BindingContext = _vm;
 
-                lv.ItemsSource = Level != 200 ? _vm.Data.Where(d => d.Level == Level.ToString()) : _vm.Data;
+                lv.ItemsSource = Level != 200 ? _vm.Data.Where(d => d.Level == Level.ToString()).ToList() : _vm.Data;
 
                 // Removing the handler before adding it keeps one subscription, even though
                 // LoadData runs again after every compression toggle.
@@ -197,7 +197,7 @@ namespace SyvaNix.Pages
             var searchText = e.NewTextValue.Trim().ToLower();
             if (string.IsNullOrWhiteSpace(searchText))
             {
-                lv.ItemsSource = dataToSearch;
+                lv.ItemsSource = dataToSearch.ToList();
                 return;
             }
 

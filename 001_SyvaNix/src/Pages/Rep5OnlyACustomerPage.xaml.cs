@@ -69,7 +69,7 @@ namespace SyvaNix.Pages
 			ToolbarItems[0].Text = $"{Strings.LevelShort} {(Level == 200 ? "" : Level.ToString())}";
 
 			// Row levels are strings, so the filter compares against the text of Level.
-			lv.ItemsSource = Level != 200 ? _vm.Data.Where(d => d.Level == Level.ToString()) : _vm.Data;
+			lv.ItemsSource = Level != 200 ? _vm.Data.Where(d => d.Level == Level.ToString()).ToList() : _vm.Data;
 			Search.Text = "";
 
 			_vm?.SetLegends();
@@ -142,7 +142,7 @@ namespace SyvaNix.Pages
 					: new Rep5OnlyACustomerViewModel(_token, data.Where(d => d.PageSection == "B" || d.FName1 == Strings.NoDataForThisReport));
 				_vm.Title = _page == "A" ? Strings.Report5aTitle : Strings.Report5bTitle;
 
-				lv.ItemsSource = Level != 200 ? _vm.Data.Where(d => d.Level == Level.ToString()) : _vm.Data;
+				lv.ItemsSource = Level != 200 ? _vm.Data.Where(d => d.Level == Level.ToString()).ToList() : _vm.Data;
 
 				BindingContext = _vm;
 			}
@@ -202,7 +202,7 @@ namespace SyvaNix.Pages
             var lower = e.NewTextValue.Trim().ToLower();
 			if (string.IsNullOrWhiteSpace(lower))
 			{
-				lv.ItemsSource = data;
+				lv.ItemsSource = data.ToList();
 				return;
 			}
 

@@ -91,7 +91,7 @@ namespace SyvaNix.Pages
 
             // Replacing the source drops the old search, so the search box is cleared to match the
             // unfiltered level view.
-            lv.ItemsSource = Level != 200 ? _vm.Data.Where(d => d.Level == Level.ToString()) : _vm.Data;
+            lv.ItemsSource = Level != 200 ? _vm.Data.Where(d => d.Level == Level.ToString()).ToList() : _vm.Data;
             Search.Text = "";
 
             _vm?.SetLegends();
@@ -169,7 +169,7 @@ namespace SyvaNix.Pages
                 // Any other page value leaves _vm null, so the list and bindings stay empty.
                 if (_vm != null)
                 {
-                    lv.ItemsSource = Level != 200 ? _vm.Data.Where(d => d.Level == Level.ToString()) : _vm.Data;
+                    lv.ItemsSource = Level != 200 ? _vm.Data.Where(d => d.Level == Level.ToString()).ToList() : _vm.Data;
                     BindingContext = _vm;
                 }
             }
@@ -227,7 +227,7 @@ namespace SyvaNix.Pages
 
             if (string.IsNullOrWhiteSpace(term))
             {
-                lv.ItemsSource = all;
+                lv.ItemsSource = all.ToList();
                 return;
             }
 

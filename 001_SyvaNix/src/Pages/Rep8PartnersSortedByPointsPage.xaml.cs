@@ -82,7 +82,7 @@ namespace SyvaNix.Pages
             ToolbarItems[0].Text = $"{Strings.LevelShort} {(Level == 200 ? "" : Level.ToString())}";
             // Reapplies the level filter to the full data and clears the search text, which
             // triggers the search handler to re-filter against the new level.
-            lv.ItemsSource = Level != 200 ? _vm.Data.Where(d => d.Level == Level.ToString()) : _vm.Data;
+            lv.ItemsSource = Level != 200 ? _vm.Data.Where(d => d.Level == Level.ToString()).ToList() : _vm.Data;
             Search.Text = "";
             _vm?.SetLegends();
         }
@@ -128,7 +128,7 @@ namespace SyvaNix.Pages
                 }
                 _vm = new Rep8PartnersSortedByPointsViewModel(_token, models);
                 BindingContext = _vm;
-                lv.ItemsSource = Level != 200 ? _vm.Data.Where(d => d.Level == Level.ToString()) : _vm.Data;
+                lv.ItemsSource = Level != 200 ? _vm.Data.Where(d => d.Level == Level.ToString()).ToList() : _vm.Data;
                 // Removing the handler before adding it keeps one subscription, even though
                 // LoadData runs again after every compression toggle.
                 lv.ItemTapped -= LvOnItemTapped;
@@ -180,7 +180,7 @@ namespace SyvaNix.Pages
             // Empty or blank text restores the level-filtered rows unchanged.
             if (string.IsNullOrWhiteSpace(find))
             {
-                lv.ItemsSource = rows;
+                lv.ItemsSource = rows.ToList();
                 return;
             }
             var foundRows = new List<Rep8PartnersSortedByPointsRowViewModel>();
