@@ -170,6 +170,21 @@ namespace SyvaNix.Tests
         }
 
         [Fact]
+        public void RowTapAfterALevelFilterAndAReturnFromDetailsOpensThatMember()
+        {
+            Ui.OpenReport("Partners sorted by points");
+            Ui.Toolbar("Lvl");
+            Ui.Answer("2");
+            var names = Names;
+            Ui.Row(0);
+            Ui.Page.Navigation.PopAsync();
+            Ui.Idle();
+            Ui.Row(names.Length - 1);
+            var page = Assert.IsType<CustomerDetailsPage>(Ui.Page);
+            Assert.EndsWith(names.Last(), ((CustomerDetailModel)page.BindingContext).FormattedCustomerName.Split('\r')[0]);
+        }
+
+        [Fact]
         public void EmptyReportShowsTheNoDataRow()
         {
             Ui.OpenReport("OSRP", period: 2);

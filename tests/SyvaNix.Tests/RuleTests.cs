@@ -3,7 +3,6 @@ using System.Linq;
 using SyvaNix.Bll;
 using SyvaNix.Helpers;
 using SyvaNix.Models;
-using SyvaNix.Pages;
 using SyvaNix.ViewModels;
 using Xunit;
 
@@ -11,8 +10,7 @@ namespace SyvaNix.Tests
 {
     /// <summary>
     /// The rules that the jobs rest on: period grouping, saved report settings, the session
-    /// window, number and OSRP formats, sign-in, a report's level filter and a report through the
-    /// Bll classes.
+    /// window, number and OSRP formats, sign-in and a report through the Bll classes.
     /// </summary>
     public class RuleTests
     {
@@ -78,21 +76,6 @@ namespace SyvaNix.Tests
 
             var bad = new LoginBll().Login("ann.carter", "nope", "2", "F3.0", "en", "").Result;
             Assert.Equal(0, bad.ErrorCode);
-        }
-
-        [Fact]
-        public void RowTapAfterALevelFilterAndAReturnFromDetailsOpensThatMember()
-        {
-            Ui.OpenReport("Partners sorted by points");
-            Ui.Toolbar("Lvl");
-            Ui.Answer("2");
-            var names = Ui.Rows.Cast<BaseViewModel>().Select(r => r.Name).ToArray();
-            Ui.Row(0);
-            Ui.Page.Navigation.PopAsync();
-            Ui.Idle();
-            Ui.Row(names.Length - 1);
-            var page = Assert.IsType<CustomerDetailsPage>(Ui.Page);
-            Assert.EndsWith(names.Last(), ((CustomerDetailModel)page.BindingContext).FormattedCustomerName.Split('\r')[0]);
         }
 
         [Fact]
