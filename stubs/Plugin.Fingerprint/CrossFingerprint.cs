@@ -89,7 +89,7 @@ namespace Plugin.Fingerprint
             {
                 FingerprintAuthenticationResultStatus.Succeeded, FingerprintAuthenticationResultStatus.Failed,
                 FingerprintAuthenticationResultStatus.Canceled, FingerprintAuthenticationResultStatus.FallbackRequested
-            }[choice];
+            }[choice < 0 ? 2 : choice];
             return new FingerprintAuthenticationResult { Status = status };
         }
     }

@@ -47,7 +47,7 @@ namespace Xamarin.Forms
                 var buttons = new[] { args.Destruction }.Concat(args.Buttons ?? new string[0]).Concat(new[] { args.Cancel })
                     .Where(b => b != null).ToArray();
                 Phone.Ask(new[] { $"[choose] {args.Title}" }, buttons)
-                    .ContinueWith(t => args.SetResult(buttons[t.Result]), TaskContinuationOptions.ExecuteSynchronously);
+                    .ContinueWith(t => args.SetResult(t.Result < 0 ? null : buttons[t.Result]), TaskContinuationOptions.ExecuteSynchronously);
             });
         }
 

@@ -155,8 +155,13 @@ namespace Xamarin.Forms.Platform.Android
                 prompt.Answer(number - 1);
                 return;
             }
+            if (verb == "back" && OpenPrompt != null)
+            {
+                OpenPrompt.Dismiss();
+                return;
+            }
             if (OpenPrompt != null)
-                throw new InvalidOperationException("a dialog is open: choose an answer");
+                throw new InvalidOperationException("a dialog is open: choose an answer or go back");
             if (verb == "back")
             {
                 var nav = _app.MainPage as NavigationPage;
@@ -354,6 +359,14 @@ namespace Xamarin.Forms.Platform.Android
             public void Choose(string button)
             {
                 Answer(Array.IndexOf(Buttons, button));
+            }
+
+            /// <summary>
+            /// The back button or a tap outside: the dialog closes with no button, index -1.
+            /// </summary>
+            public void Dismiss()
+            {
+                Answer(-1);
             }
 
             internal void Answer(int index)

@@ -57,6 +57,9 @@ namespace SyvaNix.Tests
             Ui.SignIn();
             Ui.Period(0);
             Ui.Toolbar("Settings");
+            // The app goes to the background and comes back: the page appears a second time.
+            ((IPageController)Ui.Page).SendDisappearing();
+            ((IPageController)Ui.Page).SendAppearing();
             var cells = Ui.Find<TableView>().Root.SelectMany(section => section).Cast<SwitchCell>().ToArray();
             Assert.Equal(new[] { "Allow usage tracking", "Use maps when available" }, cells.Select(c => c.Text));
             Assert.True(cells[1].On);
@@ -124,6 +127,11 @@ namespace SyvaNix.Tests
             Ui.OpenReport("Possible cancelled ASAPs");
             var row = (Rep4PossibleCancelledAsapRowViewModel)Assert.Single(Ui.Rows);
             Assert.Equal("Chloe Kim", row.Name);
+            // The level sheet closed with the back button chooses nothing.
+            Ui.Toolbar("Lvl");
+            Phone.OpenPrompt.Dismiss();
+            Ui.Idle();
+            Assert.Equal("Lvl", Ui.Page.ToolbarItems[0].Text.Trim());
             Ui.Find<SearchBar>().Text = "+1 704";
             Assert.Single(Ui.Rows);
         }
@@ -179,6 +187,10 @@ namespace SyvaNix.Tests
             Ui.Row(0);
             Ui.Page.Navigation.PopAsync();
             Ui.Idle();
+            // The level stays with the list and the toolbar that show it, for the search too.
+            Assert.Equal("Lvl 2", Ui.Page.ToolbarItems[0].Text);
+            Ui.Find<SearchBar>().Text = "e";
+            Assert.Equal(names, Names);
             Ui.Row(names.Length - 1);
             var page = Assert.IsType<CustomerDetailsPage>(Ui.Page);
             Assert.EndsWith(names.Last(), ((CustomerDetailModel)page.BindingContext).FormattedCustomerName.Split('\r')[0]);

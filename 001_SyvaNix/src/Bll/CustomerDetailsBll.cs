@@ -40,7 +40,7 @@ namespace SyvaNix.Bll
                 }
                 // Pauses half a second before logging in again.
                 var wait = Task.Delay(500);
-                wait.Wait();
+                await wait;
                 var newTicket = await new LoginBll().Login(token);
                 if (newTicket == null)
                     return new CustomerDetailModel { CustName = RenveVoTokenModel.NoDataMsg };

@@ -21,9 +21,9 @@ namespace SyvaNix.Bll
                 Language = language,
                 IpAddress = ipAddress
             };
-            var result = await PostData<RenveVoTokenModel>("RenveVoLogin", logonData);
+            // No reply gives a token with ErrorCode 0, a failed sign-in.
+            var result = await PostData<RenveVoTokenModel>("RenveVoLogin", logonData) ?? new RenveVoTokenModel();
 
-            // Throws if PostData returns null, since the result is dereferenced without a check.
             result.LoginName = userName;
             result.Password = password;
             result.LastAccessed = DateTime.Now;

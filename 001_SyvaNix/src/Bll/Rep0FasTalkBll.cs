@@ -45,6 +45,8 @@ namespace SyvaNix.Bll
                 token.Ticket = newTicket;
                 svcPath = $"Downline/{token.Ticket}/{token.ChosenPeriod}/";
             }
+            // Retries used up with no rows or the marker row: handed back unformatted.
+            if (_data.Rows.Count == 0 || _data.Rows[0].LevelStr.ToLower().Contains(RenveVoTokenModel.NoDataMsg)) return _data;
 
             // Sums ValActual of rows 6 onward, parsed as en-US decimals before they are
             // reformatted. Example: rows 6 to 8 holding 10.5, 20 and 4.5 give a Total of 35.

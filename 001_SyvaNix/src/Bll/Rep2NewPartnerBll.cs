@@ -47,7 +47,7 @@ namespace SyvaNix.Bll
                 }
 
                 var wait = Task.Delay(500);
-                wait.Wait();
+                await wait;
                 // Re-login before the next attempt; on failure a single marker row is returned.
                 var newTicket = await new LoginBll().Login(token);
                 if (newTicket == null)

@@ -46,7 +46,7 @@ namespace SyvaNix.Bll
 
                 // Half-second pause before requesting a new ticket.
                 var wait = Task.Delay(500);
-                wait.Wait();
+                await wait;
                 var newTicket = await new LoginBll().Login(token);
                 if (newTicket == null)
                     return new[]{new Rep3TopSponsorsRowModel {FName1 = RenveVoTokenModel.NoDataMsg}};

@@ -51,7 +51,7 @@ namespace SyvaNix.Bll
 
                     // Half-second pause before requesting a new ticket.
                     var wait = Task.Delay(500);
-                    wait.Wait();
+                    await wait;
                     newTicket = await new LoginBll().Login(token);
                     if (newTicket == null)
                         return new[] { new Rep5OnlyACustomerRowModel { FName1 = RenveVoTokenModel.NoDataMsg } };

@@ -37,8 +37,8 @@ namespace SyvaNix.Bll
                 if (Settings.SendUsageStatistics)
                     Analytics.TrackEvent(string.Format("No data Rep6NewPartnersRowModel cnt={0}", cnt), new Dictionary<string, string> { { "Pin", token.Pin.ToString() } });
 
-                // Blocks the calling thread for half a second before logging in again.
-                Task.Delay(500).Wait();
+                // Waits half a second before logging in again.
+                await Task.Delay(500);
                 var ticket = await new LoginBll().Login(token);
                 // A failed re-login ends the loop with the no-data row, not an empty array.
                 if (ticket == null)

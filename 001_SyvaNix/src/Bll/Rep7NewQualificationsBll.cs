@@ -33,8 +33,8 @@ namespace SyvaNix.Bll
                 if (Settings.SendUsageStatistics)
                     Analytics.TrackEvent(string.Format("No data Rep7NewQualificationsRowModel cnt={0}", cnt), new Dictionary<string, string> { { "Pin", token.Pin.ToString() } });
 
-                // The synchronous wait blocks the caller for 500 ms on every miss.
-                Task.Delay(500).Wait();
+                // Waits 500 ms on every miss.
+                await Task.Delay(500);
                 var ticket = await new LoginBll().Login(token);
                 if (ticket == null)
                     return new Rep7NewQualificationsRowModel[] { new Rep7NewQualificationsRowModel { FName1 = RenveVoTokenModel.NoDataMsg } };

@@ -35,7 +35,7 @@ namespace SyvaNix.Bll
                 if (Settings.SendUsageStatistics)
                     Analytics.TrackEvent(string.Format("No data Rep8PartnersSortedByPointsRowModel cnt={0}", cnt), new Dictionary<string, string> { { "Pin", token.Pin.ToString() } });
 
-                Task.Delay(500).Wait();
+                await Task.Delay(500);
                 var ticket = await new LoginBll().Login(token);
                 if (ticket == null)
                     return new Rep8PartnersSortedByPointsRowModel[] { new Rep8PartnersSortedByPointsRowModel { Fname1 = RenveVoTokenModel.NoDataMsg } };

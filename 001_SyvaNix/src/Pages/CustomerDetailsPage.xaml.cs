@@ -132,9 +132,8 @@ namespace SyvaNix.Pages
         async void PlacePhoneCall()
         {
             var data = BindingContext as CustomerDetailModel;
-            // This check treats whitespace as a number, unlike CanCall, so a tap on the label
-            // alone can still reach Call with a blank number.
-            if (string.IsNullOrEmpty(data?.DayPhoneText))
+            // A blank or whitespace number counts as no number on file.
+            if (string.IsNullOrWhiteSpace(data?.DayPhoneText))
             {
                 await DisplayAlert(Strings.PhoneNumberNotAvailable, Strings.PhoneNumberNotOnFile, Strings.Ok);
                 return;

@@ -51,9 +51,10 @@ namespace SyvaNix.Pages {
 
                 _token.CurCulture = currentCulture;
 
-                // An ErrorCode below 1 means the sign-in failed; returning here leaves IsBusy
-                // true, and the finally block still dismisses the indicator.
+                // An ErrorCode below 1 means the sign-in failed; the finally block still dismisses
+                // the indicator.
                 if (_token.ErrorCode < 1) {
+                    IsBusy = false;
                     await DisplayAlert(_vm.BadLoginAttempt, _vm.CouldNotLogin, _vm.TryAgain);
 
                     return;

@@ -89,7 +89,7 @@ namespace SyvaNix.Pages
                 Strings.Cancel,
                 null,
                 _vm.UniqueLevels);
-            if (selectedLevel == Strings.Cancel)
+            if (selectedLevel == Strings.Cancel || selectedLevel == null)
             {
                 return;
             }

@@ -64,7 +64,7 @@ namespace SyvaNix.Pages
             var lvl =
                 await DisplayActionSheet(Strings.ChooseDesiredLevel,
                     Strings.Cancel, null, _vm.UniqueLevels);
-            if(lvl == Strings.Cancel) return;
+            if(lvl == Strings.Cancel || lvl == null) return;
 
             // Any entry other than Cancel or All is parsed as an integer, so UniqueLevels must
             // hold only Strings.All and numeric level strings.
@@ -99,9 +99,10 @@ namespace SyvaNix.Pages
         {
             base.OnAppearing();
 
-            // The level resets to "all" on every appearance, including a return from member
-            // details, while the loaded data and the toolbar caption are kept.
-            Level = 200;
+            // The level resets to "all" on the first appearance only; a return from member details
+            // keeps it with the loaded data and the toolbar caption.
+            if (!_initialized)
+                Level = 200;
 
             if (_initialized)
             {
@@ -200,8 +201,9 @@ namespace SyvaNix.Pages
 
         private void SearchBar_OnTextChanged(object sender, TextChangedEventArgs e)
         {
-            // Search runs inside the current level filter. It dereferences _vm, so text entered
-            // before the first load has nothing to filter.
+            // Search runs inside the current level filter; text entered before a load completes has
+            // nothing to filter.
+            if(_vm == null) return;
             var data = Level != 200 ? _vm.Data.Where(d => d.Level == Level.ToString()) : _vm.Data;
 
             string lcSearch = e.NewTextValue.Trim().ToLower();

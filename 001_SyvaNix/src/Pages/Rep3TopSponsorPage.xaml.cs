@@ -57,7 +57,7 @@ namespace SyvaNix.Pages
 				return;
 			var choice = await DisplayActionSheet(Strings.ChooseDesiredLevel, Strings.Cancel, null, _vm.UniqueLevels);
 
-			if (choice == Strings.Cancel)
+			if (choice == Strings.Cancel || choice == null)
 				return;
 
 			// The value 200 stands for "all levels". Any other choice is one of the view model's
@@ -95,10 +95,10 @@ namespace SyvaNix.Pages
 		protected override async void OnAppearing()
 		{
 			base.OnAppearing();
-			// The level is reset to "all" on every appearance, even after the data is loaded. The
-			// filter set by the level toolbar item therefore does not survive navigating away and
-			// back.
-			Level = 200; // Reset the level to all
+			// The level is reset to "all" on the first appearance only, so the filter set by the
+			// level toolbar item survives navigating away and back.
+			if (!_initialized)
+				Level = 200; // Reset the level to all
 			if (_initialized)
 				return;
 
@@ -198,7 +198,9 @@ namespace SyvaNix.Pages
 
 		private void SearchBar_OnTextChanged(object sender, TextChangedEventArgs e)
 		{
-			// This assumes the data has loaded, because _vm is dereferenced without a null check.
+			// Text entered before the data has loaded has nothing to filter.
+			if (_vm == null)
+				return;
 			var itemsToQuery = Level != 200
 				? _vm.Data.Where(d => d.Level == Level.ToString())
 				: _vm.Data;

@@ -62,7 +62,7 @@ namespace SyvaNix.Pages
         {
             if (_vm == null) return;
             var desiredLevel = await DisplayActionSheet(Strings.ChooseDesiredLevel, Strings.Cancel, null, _vm.UniqueLevels);
-            if (desiredLevel == Strings.Cancel) return;
+            if (desiredLevel == Strings.Cancel || desiredLevel == null) return;
             Level = desiredLevel == Strings.All ? 200 : int.Parse(desiredLevel);
             ((ToolbarItem)ToolbarItems[0]).Text = $"{Strings.LevelShort} {(Level == 200 ? "" : Level.ToString())}";
 
@@ -92,9 +92,10 @@ namespace SyvaNix.Pages
         {
             base.OnAppearing();
 
-            // Each time the page appears the stored level goes back to 200, but the toolbar text
-            // and the list are not reset here.
-            Level = 200;
+            // The stored level goes back to 200 on the first appearance only; a return keeps it
+            // with the toolbar text and the list that show it.
+            if (!_initialized)
+                Level = 200;
 
             // Data loads only on the first appearance; coming back from the details page keeps the
             // loaded list.
@@ -192,6 +193,7 @@ namespace SyvaNix.Pages
         {
             // The search works within the current level filter, so a search never brings back rows
             // hidden by level.
+            if (_vm == null) return;
             var dataToSearch = Level != 200 ? _vm.Data.Where(d => d.Level == Level.ToString()) : _vm.Data;
 
             var searchText = e.NewTextValue.Trim().ToLower();

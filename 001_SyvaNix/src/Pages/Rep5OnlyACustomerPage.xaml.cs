@@ -60,7 +60,7 @@ namespace SyvaNix.Pages
 				return;
 
 			var result = await DisplayActionSheet(Strings.ChooseDesiredLevel, Strings.Cancel, null, _vm.UniqueLevels);
-			if (result == Strings.Cancel) return;
+			if (result == Strings.Cancel || result == null) return;
 
 			// Any choice other than "All" must parse as an integer; a non-numeric entry in
 			// UniqueLevels would throw here.
@@ -92,9 +92,9 @@ namespace SyvaNix.Pages
 		{
 			base.OnAppearing();
 
-			// Each time the page appears, the filter resets to all levels, but data is only loaded
-			// on the first appearance.
-			Level = 200;
+			// The filter resets to all levels and data is loaded on the first appearance only.
+			if (!_initialized)
+				Level = 200;
 
 			if (_initialized)
 				return;
@@ -195,8 +195,9 @@ namespace SyvaNix.Pages
 
 		private void SearchBar_OnTextChanged(object sender, TextChangedEventArgs e)
 		{
-	        // This dereferences _vm without a null check, so it assumes LoadData has already
-	        // succeeded.
+			// Text entered before LoadData has succeeded has nothing to filter.
+			if (_vm == null)
+				return;
 	        var data = Level != 200 ? _vm.Data.Where(d => d.Level == Level.ToString()) : _vm.Data;
 
             var lower = e.NewTextValue.Trim().ToLower();

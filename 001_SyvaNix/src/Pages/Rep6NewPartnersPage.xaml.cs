@@ -78,7 +78,7 @@ namespace SyvaNix.Pages
 
             var res = await DisplayActionSheet(Strings.ChooseDesiredLevel, Strings.Cancel, null,_vm.UniqueLevels);
             
-            if (res == Strings.Cancel)
+            if (res == Strings.Cancel || res == null)
             {
                 return;
             }
@@ -101,9 +101,10 @@ namespace SyvaNix.Pages
         {
             base.OnAppearing();
 
-            // The level resets on every appearance, even when returning from a details page, while
-            // the loaded data is reused.
-            Level = 200;
+            // The level resets on the first appearance only; a return from a details page keeps it
+            // with the loaded data.
+            if (!_initialized)
+                Level = 200;
 
             if (_initialized)
             {
@@ -221,6 +222,10 @@ namespace SyvaNix.Pages
         {
             // Search always starts from the level-filtered rows, so a term narrows within the
             // chosen level rather than across all data.
+            if (_vm == null)
+            {
+                return;
+            }
             var all = Level != 200 ? _vm.Data.Where(d => d.Level == Level.ToString()) : _vm.Data;
 
             var term = (e.NewTextValue ?? "").Trim().ToLower();

@@ -155,6 +155,8 @@ namespace SyvaNix.Pages
 
 		private void SearchBar_OnTextChanged(object sender, TextChangedEventArgs e)
 		{
+			if (_vm == null)
+				return;
 			var data = _vm.Data;
 
 			var c = (e.NewTextValue ?? string.Empty).Trim().ToLower();

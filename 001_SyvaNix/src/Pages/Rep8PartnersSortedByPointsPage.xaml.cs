@@ -76,7 +76,7 @@ namespace SyvaNix.Pages
             if (_vm == null)
                 return;
             var level = await DisplayActionSheet(Strings.ChooseDesiredLevel, Strings.Cancel, null, _vm.UniqueLevels);
-            if (level == Strings.Cancel)
+            if (level == Strings.Cancel || level == null)
                 return;
             Level = level == Strings.All ? 200 : int.Parse(level);
             ToolbarItems[0].Text = $"{Strings.LevelShort} {(Level == 200 ? "" : Level.ToString())}";
@@ -90,9 +90,10 @@ namespace SyvaNix.Pages
         protected override async void OnAppearing()
         {
             base.OnAppearing();
-            // Level is reset on every appearance, but the list is only loaded once; ItemsSource is
-            // not refreshed here.
-            Level = 200;
+            // Level is reset and the list loaded on the first appearance only; a return keeps the
+            // chosen level with the list and toolbar that show it.
+            if (!_initialized)
+                Level = 200;
             if (_initialized)
                 return;
             await LoadData();
@@ -175,6 +176,8 @@ namespace SyvaNix.Pages
         private void SearchBar_OnTextChanged(object sender, TextChangedEventArgs e)
         {
             // Searching starts from the level-filtered rows so search and level filter combine.
+            if (_vm == null)
+                return;
             var rows = Level != 200 ? _vm.Data.Where(d => d.Level == Level.ToString()) : _vm.Data;
             var find = e.NewTextValue.Trim().ToLower();
             // Empty or blank text restores the level-filtered rows unchanged.

@@ -34,9 +34,10 @@ namespace SyvaNix.Pages
                 UseMaps = Helpers.Settings.UseMapsWhenAvailable
             };
 
-            // Index 1 is the security section, so the fingerprint switch is not shown; the
-            // personal and mapping sections stay.
-            tbl.Root.RemoveAt(1);
+            // Index 1 is the security section, removed on the first appearance only, so the
+            // fingerprint switch is not shown; the personal and mapping sections stay.
+            if (tbl.Root.Count == 3)
+                tbl.Root.RemoveAt(1);
 
             BindingContext = vm;
         }

@@ -223,8 +223,8 @@ namespace SyvaNix.ViewModels
         {
             if (o.Contains("OSRP:"))
             {
-                // Drops the first five characters, the length of "OSRP:".
-                o = o.Substring(5, o.Length - 5);
+                // Drops everything up to and including "OSRP:".
+                o = o.Substring(o.IndexOf("OSRP:") + 5);
             }
             int dashIndex = o.IndexOf('-');
 
@@ -270,9 +270,8 @@ namespace SyvaNix.ViewModels
             osrpOut = osrpIn.Substring(0, dash).Trim();
             osrpOut = FormatOsrp(osrpOut, true);
 
-            // Skips the dash and one character after it. "AB 12 - Text" gives osrpOut "AB 12" and
-            // osrpText "Text".
-            osrpText = osrpIn.Substring(dash + 2, osrpIn.Length - dash - 2).Trim();
+            // Skips the dash. "AB 12 - Text" gives osrpOut "AB 12" and osrpText "Text".
+            osrpText = osrpIn.Substring(dash + 1).Trim();
         }
 
         public static string FormatAddress(DownlineInfoForPinModel data)

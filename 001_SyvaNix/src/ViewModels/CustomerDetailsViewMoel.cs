@@ -19,7 +19,7 @@ namespace SyvaNix.ViewModels
             {
                 // Returning early on an unchanged name means bindings are not refreshed when the
                 // same value is set again.
-                if (value.Equals(_customerName)) return;
+                if (value == _customerName) return;
                 _customerName = value;
                 OnPropertyChanged(nameof(CustomerName));
             }

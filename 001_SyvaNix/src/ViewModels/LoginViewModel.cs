@@ -200,6 +200,7 @@ namespace SyvaNix.ViewModels
             set
             {
                 _badScan = value;
+                OnPropertyChanged(nameof(BadScan));
             }
         }
 
