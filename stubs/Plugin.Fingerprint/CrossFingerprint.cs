@@ -85,6 +85,7 @@ namespace Plugin.Fingerprint
             dialog.OnCreateView(new Android.Views.LayoutInflater(), null, null);
             var buttons = new[] { "touch the sensor", "another finger", config.CancelTitle ?? "Cancel", config.FallbackTitle ?? "Use fallback" };
             var choice = await DeviceScreen.Ask(new[] { $"[fingerprint] {config.Reason}" }, buttons);
+            // A dismissed dialog (-1) counts as its Cancel button, index 2.
             var status = new[]
             {
                 FingerprintAuthenticationResultStatus.Succeeded, FingerprintAuthenticationResultStatus.Failed,
