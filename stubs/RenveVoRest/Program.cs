@@ -1,5 +1,5 @@
 // Stand-in for the RenveVo backoffice REST service: it serves the requests that the Bll classes
-// make, with the JSON shapes of 001_SyvaNix/src/Models, computing every report from data.json.
+// make, with the JSON shapes of SyvaNix/src/Models, computing every report from data.json.
 // Start: dotnet run --project stubs/RenveVoRest [--urls http://127.0.0.1:5080]
 using System.Collections.Concurrent;
 using System.Globalization;
