@@ -7,7 +7,6 @@ using SyvaNix.Helpers;
 using SyvaNix.Models;
 using SyvaNix.ResourceFiles;
 using SyvaNix.ViewModels;
-using IoSettings = SyvaNix.Helpers.Settings;
 using Microsoft.AppCenter.Analytics;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
@@ -39,7 +38,7 @@ namespace SyvaNix.Pages
             // Every new page opens with all levels, whatever level was saved earlier.
             Level = 200;
 
-            if (IoSettings.SendUsageStatistics)
+            if (Settings.SendUsageStatistics)
             {
                 // Track an event.
                 Analytics.TrackEvent("Report - OSRP", new Dictionary<string, string>

@@ -1,10 +1,8 @@
 using Newtonsoft.Json;
+using SyvaNix.ResourceFiles;
 
 namespace SyvaNix.ViewModels
 {
-    // Inside the namespace, so the alias wins over the SyvaNix.ResourceFiles namespace.
-    using ResourceFiles = SyvaNix.ResourceFiles.Strings;
-
     /// <summary>
     /// Holds the sign-in fields sent with a login request, plus the localized texts shown on the
     /// login screen.
@@ -260,25 +258,25 @@ namespace SyvaNix.ViewModels
             Version = "I1.0";
             Language = "en";
             IpAddress = "";
-            LabelWelcome = ResourceFiles.Welcome;
-            LabelEnterUserName = ResourceFiles.EnterUserName;
-            LabelRememberUserName = ResourceFiles.RememberUserName;
-            LabelEnterPassword = ResourceFiles.EnterPassword;
-            LabelPasswordVisibility = ResourceFiles.PasswordVisibility;
+            LabelWelcome = Strings.Welcome;
+            LabelEnterUserName = Strings.EnterUserName;
+            LabelRememberUserName = Strings.RememberUserName;
+            LabelEnterPassword = Strings.EnterPassword;
+            LabelPasswordVisibility = Strings.PasswordVisibility;
             // The login button reuses the Login resource text, not a string matching its property
             // name.
-            ButtonChoosePeriodToView = ResourceFiles.Login;
-            LabelSetupFingerprintScanner = ResourceFiles.SetupFingerprintScanner;
-            BadLoginAttempt = ResourceFiles.BadLoginAttempt;
-            CouldNotLogin = ResourceFiles.CouldNotLogin;
-            BadScan = ResourceFiles.BadScan;
-            CouldNotReadFingerprint = ResourceFiles.CouldNotReadFingerprint;
-            WillEnterCredentials = ResourceFiles.WillEnterCredentials;
+            ButtonChoosePeriodToView = Strings.Login;
+            LabelSetupFingerprintScanner = Strings.SetupFingerprintScanner;
+            BadLoginAttempt = Strings.BadLoginAttempt;
+            CouldNotLogin = Strings.CouldNotLogin;
+            BadScan = Strings.BadScan;
+            CouldNotReadFingerprint = Strings.CouldNotReadFingerprint;
+            WillEnterCredentials = Strings.WillEnterCredentials;
             // This replaces the value set above. The stop-using text is shown only when
             // fingerprint use is on and both a saved user name and a saved password are non-blank.
             // Otherwise the setup text is shown.
-            LabelSetupFingerprintScanner = Helpers.Settings.UseFingerprintScanner && !string.IsNullOrWhiteSpace(Helpers.Settings.SavedUserName) && !string.IsNullOrWhiteSpace(Helpers.Settings.SavedPassword) ? ResourceFiles.StopUsingFIngerprintScanner : ResourceFiles.SetupFingerprintScanner;
-            TryAgain = ResourceFiles.TryAgain;
+            LabelSetupFingerprintScanner = Helpers.Settings.UseFingerprintScanner && !string.IsNullOrWhiteSpace(Helpers.Settings.SavedUserName) && !string.IsNullOrWhiteSpace(Helpers.Settings.SavedPassword) ? Strings.StopUsingFIngerprintScanner : Strings.SetupFingerprintScanner;
+            TryAgain = Strings.TryAgain;
         }
     }
 }

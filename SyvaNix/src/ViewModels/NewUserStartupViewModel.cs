@@ -1,8 +1,7 @@
+using SyvaNix.ResourceFiles;
+
 namespace SyvaNix.ViewModels
 {
-    // Inside the namespace, so the alias wins over the SyvaNix.ResourceFiles namespace.
-    using ResourceFiles = SyvaNix.ResourceFiles.Strings;
-
     /// <summary>
     /// State for the first-run wizard: button texts, visibility of the previous and next buttons,
     /// and a yes/no switch.
@@ -82,7 +81,7 @@ namespace SyvaNix.ViewModels
                 _isToggled = value;
                 // SwitchState is raised before IsToggled, so listeners of IsToggled already see
                 // the matching caption.
-                SwitchState = value ? ResourceFiles.Yes : ResourceFiles.No;
+                SwitchState = value ? Strings.Yes : Strings.No;
                 OnPropertyChanged(nameof(IsToggled));
             }
         }
@@ -122,16 +121,16 @@ namespace SyvaNix.ViewModels
         /// </summary>
         public NewUserStartupViewModel()
         {
-            WelcomeMessage = ResourceFiles.WelcomeMessage;
-            NextButtonText = ResourceFiles.NextButtonText;
-            PreviousButtonText = ResourceFiles.PreviousButtonText;
-            NextButtonText = ResourceFiles.NextButtonText;
+            WelcomeMessage = Strings.WelcomeMessage;
+            NextButtonText = Strings.NextButtonText;
+            PreviousButtonText = Strings.PreviousButtonText;
+            NextButtonText = Strings.NextButtonText;
             IsNextVisible = true;
             IsPreviousVisible = false;
-            WizardText = ResourceFiles.WizardText;
+            WizardText = Strings.WizardText;
             // No matches the default false of IsToggled, since the toggle setter is never run
             // here.
-            SwitchState = ResourceFiles.No;
+            SwitchState = Strings.No;
         }
     }
 }

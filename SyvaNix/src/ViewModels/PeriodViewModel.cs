@@ -2,12 +2,10 @@ using System.Collections.ObjectModel;
 using System.Linq;
 using SyvaNix.Models;
 using Xamarin.Forms;
+using SyvaNix.ResourceFiles;
 
 namespace SyvaNix.ViewModels
 {
-    // Inside the namespace, so the alias wins over the SyvaNix.ResourceFiles namespace.
-    using ResourceFiles = SyvaNix.ResourceFiles.Strings;
-
     /// <summary>
     /// One selectable period in the list. The shared BackColor gives alternating row shading.
     /// </summary>
@@ -80,7 +78,7 @@ namespace SyvaNix.ViewModels
                 // EvenRowColor, rows 1 and 3 get OddRowColor.
                 Data.Add(new PeriodRowViewModel(row, ct++ % 2 == 0 ? EvenRowColor : OddRowColor));
             }
-            LabelHeader = ResourceFiles.ButtonChoosePeriodToView;
+            LabelHeader = Strings.ButtonChoosePeriodToView;
             Months = new ObservableCollection<MonthGroupClass>();
             ParsePeriods(rows);
         }
@@ -110,40 +108,40 @@ namespace SyvaNix.ViewModels
                         // A code outside 01 to 12 matches no case. Its entry keeps the raw two
                         // digits as LongName and has no Period.
                         case "01":
-                            mo[i] = new MonthGroupClass { LongName = ResourceFiles.January, Period = year + mo[i].LongName };
+                            mo[i] = new MonthGroupClass { LongName = Strings.January, Period = year + mo[i].LongName };
                             break;
                         case "02":
-                            mo[i] = new MonthGroupClass { LongName = ResourceFiles.February, Period = year + mo[i].LongName };
+                            mo[i] = new MonthGroupClass { LongName = Strings.February, Period = year + mo[i].LongName };
                             break;
                         case "03":
-                            mo[i] = new MonthGroupClass { LongName = ResourceFiles.March, Period = year + mo[i].LongName };
+                            mo[i] = new MonthGroupClass { LongName = Strings.March, Period = year + mo[i].LongName };
                             break;
                         case "04":
-                            mo[i] = new MonthGroupClass { LongName = ResourceFiles.April, Period = year + mo[i].LongName };
+                            mo[i] = new MonthGroupClass { LongName = Strings.April, Period = year + mo[i].LongName };
                             break;
                         case "05":
-                            mo[i] = new MonthGroupClass { LongName = ResourceFiles.May, Period = year + mo[i].LongName };
+                            mo[i] = new MonthGroupClass { LongName = Strings.May, Period = year + mo[i].LongName };
                             break;
                         case "06":
-                            mo[i] = new MonthGroupClass { LongName = ResourceFiles.June, Period = year + mo[i].LongName };
+                            mo[i] = new MonthGroupClass { LongName = Strings.June, Period = year + mo[i].LongName };
                             break;
                         case "07":
-                            mo[i] = new MonthGroupClass { LongName = ResourceFiles.July, Period = year + mo[i].LongName };
+                            mo[i] = new MonthGroupClass { LongName = Strings.July, Period = year + mo[i].LongName };
                             break;
                         case "08":
-                            mo[i] = new MonthGroupClass { LongName = ResourceFiles.August, Period = year + mo[i].LongName };
+                            mo[i] = new MonthGroupClass { LongName = Strings.August, Period = year + mo[i].LongName };
                             break;
                         case "09":
-                            mo[i] = new MonthGroupClass { LongName = ResourceFiles.September, Period = year + mo[i].LongName };
+                            mo[i] = new MonthGroupClass { LongName = Strings.September, Period = year + mo[i].LongName };
                             break;
                         case "10":
-                            mo[i] = new MonthGroupClass { LongName = ResourceFiles.October, Period = year + mo[i].LongName };
+                            mo[i] = new MonthGroupClass { LongName = Strings.October, Period = year + mo[i].LongName };
                             break;
                         case "11":
-                            mo[i] = new MonthGroupClass { LongName = ResourceFiles.November, Period = year + mo[i].LongName };
+                            mo[i] = new MonthGroupClass { LongName = Strings.November, Period = year + mo[i].LongName };
                             break;
                         case "12":
-                            mo[i] = new MonthGroupClass { LongName = ResourceFiles.December, Period = year + mo[i].LongName };
+                            mo[i] = new MonthGroupClass { LongName = Strings.December, Period = year + mo[i].LongName };
                             break;
                     }
                 }

@@ -2,12 +2,10 @@ using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using SyvaNix.Models;
 using Xamarin.Forms;
+using SyvaNix.ResourceFiles;
 
 namespace SyvaNix.ViewModels
 {
-    // Inside the namespace, so the alias wins over the SyvaNix.ResourceFiles namespace.
-    using ResourceFiles = SyvaNix.ResourceFiles.Strings;
-
     /// <summary>
     /// One line of the level summary, with its actual and compressed values shown side by side.
     /// </summary>
@@ -47,30 +45,30 @@ namespace SyvaNix.ViewModels
             switch (data.LevelStr.ToLower())
             {
                 case "pv":
-                    Name = ResourceFiles.Pv;
+                    Name = Strings.Pv;
                     break;
                 case "qlc":
-                    Name = ResourceFiles.QLC;
+                    Name = Strings.QLC;
                     break;
                 case "bronze":
-                    Name = ResourceFiles.BronzeLegs;
+                    Name = Strings.BronzeLegs;
                     break;
                 case "diamond":
-                    Name = ResourceFiles.DiamondLegs;
+                    Name = Strings.DiamondLegs;
                     break;
                 case "qgv":
-                    Name = ResourceFiles.QGV;
+                    Name = Strings.QGV;
                     break;
                 case "lvl1-3":
-                    Name = ResourceFiles.LVL1To3;
+                    Name = Strings.LVL1To3;
                     break;
                 case "total":
-                    Name = ResourceFiles.Total;
+                    Name = Strings.Total;
                     break;
                 // Any other key is taken as a level number and shown after the short level prefix;
                 // for example, "4" is shown as the prefix followed by " 4".
                 default:
-                    Name = $"{ResourceFiles.LevelShort} {data.LevelStr}";
+                    Name = $"{Strings.LevelShort} {data.LevelStr}";
                     break;
             }
             BackColor = backColor;
@@ -161,10 +159,10 @@ namespace SyvaNix.ViewModels
                     _data.Add(new Rep0RowViewModel(row, count++ % 2 == 0 ? EvenRowColor : OddRowColor));
                 }
             }
-            CompressedTitle = ResourceFiles.Compressed;
-            ActualTitle = ResourceFiles.Actual;
-            Title = ResourceFiles.Fastalk;
-            Disclaimer = ResourceFiles.Disclaimer;
+            CompressedTitle = Strings.Compressed;
+            ActualTitle = Strings.Actual;
+            Title = Strings.Fastalk;
+            Disclaimer = Strings.Disclaimer;
         }
     }
 }
