@@ -11,19 +11,4 @@ namespace SyvaNix.Interfaces
         Task<FingerprintAvailability> HasReader();
         Task<int> Authenticate(string msg, string cancelText, string fallbackText);
     }
-
-    /// <summary>
-    /// The spelling differs from the plugin's FingerprintAvailability returned by HasReader, so the
-    /// two are separate types.
-    /// </summary>
-    public enum FingerprintAvalability
-    {
-        Available,
-        NoImplementation,
-        NoApi,
-        NoPermission,
-        NoSensor,
-        NoFingerprint,
-        Unknown
-    }
 }

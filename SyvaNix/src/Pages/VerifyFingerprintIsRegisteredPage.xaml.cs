@@ -13,7 +13,7 @@ namespace SyvaNix.Pages
         public VerifyFingerprintIsRegisteredPage()
         {
             InitializeComponent();
-            BindingContext = new VerifyFingerpeintRegisteredViewModel();
+            BindingContext = new VerifyFingerprintRegisteredViewModel();
 
             if (Helpers.Settings.SendUsageStatistics)
             {

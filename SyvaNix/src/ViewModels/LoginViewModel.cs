@@ -275,7 +275,7 @@ namespace SyvaNix.ViewModels
             // This replaces the value set above. The stop-using text is shown only when
             // fingerprint use is on and both a saved user name and a saved password are non-blank.
             // Otherwise the setup text is shown.
-            LabelSetupFingerprintScanner = Helpers.Settings.UseFingerprintScanner && !string.IsNullOrWhiteSpace(Helpers.Settings.SavedUserName) && !string.IsNullOrWhiteSpace(Helpers.Settings.SavedPassword) ? Strings.StopUsingFIngerprintScanner : Strings.SetupFingerprintScanner;
+            LabelSetupFingerprintScanner = Helpers.Settings.UseFingerprintScanner && !string.IsNullOrWhiteSpace(Helpers.Settings.SavedUserName) && !string.IsNullOrWhiteSpace(Helpers.Settings.SavedPassword) ? Strings.StopUsingFingerprintScanner : Strings.SetupFingerprintScanner;
             TryAgain = Strings.TryAgain;
         }
     }

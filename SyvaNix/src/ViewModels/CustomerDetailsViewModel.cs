@@ -4,7 +4,7 @@ namespace SyvaNix.ViewModels
     /// Exposes a customer's name and whether calling is offered, for binding from the customer
     /// details view.
     /// </summary>
-    public class CustomerDetailsViewMoel: BaseViewModel
+    public class CustomerDetailsViewModel: BaseViewModel
     {
         private string _customerName;
         private bool _canCall;

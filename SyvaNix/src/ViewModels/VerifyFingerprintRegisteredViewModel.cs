@@ -8,7 +8,7 @@ namespace SyvaNix.ViewModels
     /// <summary>
     /// Supplies the localized texts shown on the fingerprint check screen.
     /// </summary>
-    public class VerifyFingerpeintRegisteredViewModel : INotifyPropertyChanged
+    public class VerifyFingerprintRegisteredViewModel : INotifyPropertyChanged
     {
         private string _mainText;
         private string _startTest;
@@ -53,7 +53,7 @@ namespace SyvaNix.ViewModels
         /// On each first assignment the field is still null, so Equals returns false and the value
         /// is stored. The order of the three assignments has no effect.
         /// </summary>
-        public VerifyFingerpeintRegisteredViewModel()
+        public VerifyFingerprintRegisteredViewModel()
         {
             StartTest = Strings.BeginFingerPrintTest;
             MainText = Strings.VerifyFingerPrintRead;
