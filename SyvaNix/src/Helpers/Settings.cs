@@ -4,8 +4,7 @@ using Plugin.Settings.Abstractions;
 namespace SyvaNix.Helpers
 {
 	/// <summary>
-	/// Typed wrappers over the Plugin.Settings store. Each property reads and writes its own
-	/// literal key.
+	/// Typed wrappers over the Plugin.Settings store. Each property has its own key and default.
 	/// </summary>
 	public static class Settings
 	{
@@ -41,10 +40,6 @@ namespace SyvaNix.Helpers
 
 		private const string UseMapsWhenAvailableKey = "UseMapsWhenAvailableKey";
 
-		/// <summary>
-		/// The getters and setters use these key strings written out again rather than the
-		/// constants, so a rename must change both places.
-		/// </summary>
 		private const string MainSettingsKey = "MainSettings_key";
 
 		private const string MainSettingsDefault = "";
@@ -65,11 +60,11 @@ namespace SyvaNix.Helpers
 		{
 			get
 			{
-				return Settings.AppSettings.GetValueOrDefault<string>("MainSettings_key", "", null);
+				return AppSettings.GetValueOrDefault(MainSettingsKey, MainSettingsDefault);
 			}
 			set
 			{
-				Settings.AppSettings.AddOrUpdateValue<string>("MainSettings_key", value, null);
+				AppSettings.AddOrUpdateValue(MainSettingsKey, value);
 			}
 		}
 
@@ -77,11 +72,11 @@ namespace SyvaNix.Helpers
 		{
 			get
 			{
-				return Settings.AppSettings.GetValueOrDefault<bool>("NewInstallAskedPrivacyKey", false, null);
+				return AppSettings.GetValueOrDefault(NewInstallAskedPrivacyKey, NewInstallAskedPrivacyDefault);
 			}
 			set
 			{
-				Settings.AppSettings.AddOrUpdateValue<bool>("NewInstallAskedPrivacyKey", value, null);
+				AppSettings.AddOrUpdateValue(NewInstallAskedPrivacyKey, value);
 			}
 		}
 
@@ -89,11 +84,11 @@ namespace SyvaNix.Helpers
 		{
 			get
 			{
-				return Settings.AppSettings.GetValueOrDefault<bool>("PerformedInitialSetupKey", false, null);
+				return AppSettings.GetValueOrDefault(PerformedInitialSetupKey, PerformedInitialSetupDefault);
 			}
 			set
 			{
-				Settings.AppSettings.AddOrUpdateValue<bool>("PerformedInitialSetupKey", value, null);
+				AppSettings.AddOrUpdateValue(PerformedInitialSetupKey, value);
 			}
 		}
 
@@ -101,11 +96,11 @@ namespace SyvaNix.Helpers
 		{
 			get
 			{
-				return Settings.AppSettings.GetValueOrDefault<string>("SavedPasswordKey", "", null);
+				return AppSettings.GetValueOrDefault(SavedPasswordKey, SavedPasswordDefault);
 			}
 			set
 			{
-				Settings.AppSettings.AddOrUpdateValue<string>("SavedPasswordKey", value, null);
+				AppSettings.AddOrUpdateValue(SavedPasswordKey, value);
 			}
 		}
 
@@ -113,11 +108,11 @@ namespace SyvaNix.Helpers
 		{
 			get
 			{
-				return Settings.AppSettings.GetValueOrDefault<string>("SavedUserName_key", "", null);
+				return AppSettings.GetValueOrDefault(SavedUserNameKey, SavedUserNameDefault);
 			}
 			set
 			{
-				Settings.AppSettings.AddOrUpdateValue<string>("SavedUserName_key", value, null);
+				AppSettings.AddOrUpdateValue(SavedUserNameKey, value);
 			}
 		}
 
@@ -125,11 +120,11 @@ namespace SyvaNix.Helpers
 		{
 			get
 			{
-				return Settings.AppSettings.GetValueOrDefault<bool>("SendUsageStatisticsKey", false, null);
+				return AppSettings.GetValueOrDefault(SendUsageStatisticsKey, SendUsageStatisticsDefault);
 			}
 			set
 			{
-				Settings.AppSettings.AddOrUpdateValue<bool>("SendUsageStatisticsKey", value, null);
+				AppSettings.AddOrUpdateValue(SendUsageStatisticsKey, value);
 			}
 		}
 
@@ -137,11 +132,11 @@ namespace SyvaNix.Helpers
 		{
 			get
 			{
-				return Settings.AppSettings.GetValueOrDefault<bool>("ShouldSaveUserName_key", false, null);
+				return AppSettings.GetValueOrDefault(ShouldSaveUserNameKey, ShouldSaveUserNameDefault);
 			}
 			set
 			{
-				Settings.AppSettings.AddOrUpdateValue<bool>("ShouldSaveUserName_key", value, null);
+				AppSettings.AddOrUpdateValue(ShouldSaveUserNameKey, value);
 			}
 		}
 
@@ -149,11 +144,11 @@ namespace SyvaNix.Helpers
 		{
 			get
 			{
-				return Settings.AppSettings.GetValueOrDefault<bool>("UseFingerprintScanner_key", false, null);
+				return AppSettings.GetValueOrDefault(UseFingerprintScannerKey, UseFingerprintScannerDefault);
 			}
 			set
 			{
-				Settings.AppSettings.AddOrUpdateValue<bool>("UseFingerprintScanner_key", value, null);
+				AppSettings.AddOrUpdateValue(UseFingerprintScannerKey, value);
 			}
 		}
 
@@ -165,11 +160,11 @@ namespace SyvaNix.Helpers
 		{
 			get
 			{
-				return Settings.AppSettings.GetValueOrDefault<bool>("UseMapsWhenAvailableKey", true, null);
+				return AppSettings.GetValueOrDefault(UseMapsWhenAvailableKey, UseMapsWhenAvailableDefault);
 			}
 			set
 			{
-				Settings.AppSettings.AddOrUpdateValue<bool>("UseMapsWhenAvailableKey", value, null);
+				AppSettings.AddOrUpdateValue(UseMapsWhenAvailableKey, value);
 			}
 		}
 	}
