@@ -95,7 +95,7 @@ namespace SyvaNix.Pages
             // Any choice other than Cancel or All comes from UniqueLevels and is expected to parse
             // as an int.
             Level = selectedLevel == Strings.All ? 200 : int.Parse(selectedLevel);
-            ((MenuItem)ToolbarItems[0]).Text = $"{Strings.LevelShort} {(Level == 200 ? "" : Level.ToString())}";
+            ToolbarItems[0].Text = $"{Strings.LevelShort} {(Level == 200 ? "" : Level.ToString())}";
             // Rows store Level as a string, so the int level is compared as text.
             lv.ItemsSource = Level != 200
                 ? _vm.Data.Where(d => d.Level == Level.ToString())
@@ -112,7 +112,7 @@ namespace SyvaNix.Pages
             _token.Compress = !_token.Compress;
             // Clearing the view model makes LoadData fetch again instead of returning early.
             _vm = null;
-            ((MenuItem) ToolbarItems[1]).Text = $"{(_token.Compress ? Strings.Compressed : Strings.Uncompressed)}";
+            ToolbarItems[1].Text = $"{(_token.Compress ? Strings.Compressed : Strings.Uncompressed)}";
             await LoadData();
 
             _vm?.SetLegends();
@@ -190,7 +190,7 @@ namespace SyvaNix.Pages
 
             // A customer name containing this text is treated as an expired session. A null result
             // only means the member cannot be shown.
-            if (m.CustName.ToLower().Contains("not found with "))
+            if (m.CustName.ToLower().Contains(RenveVoTokenModel.NoDataMsg))
             {
                 // The session must have expired.
                 await DisplayAlert(Strings.YouHaveBeenLoggedOut, Strings.YouMustLogInAgain, Strings.Ok);

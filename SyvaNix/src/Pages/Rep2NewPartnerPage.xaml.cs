@@ -70,7 +70,7 @@ namespace SyvaNix.Pages
             // hold only Strings.All and numeric level strings.
             Level = lvl == Strings.All ? 200 : int.Parse(lvl);
 
-            ((MenuItem)ToolbarItems[0]).Text = $"{Strings.LevelShort} {(Level == 200? "" : Level.ToString())}";
+            ToolbarItems[0].Text = $"{Strings.LevelShort} {(Level == 200? "" : Level.ToString())}";
 
             // The level is compared as text against each row's Level string, so "3" matches only a
             // row whose Level is exactly "3".
@@ -90,7 +90,7 @@ namespace SyvaNix.Pages
             // Clearing the view model forces LoadData to fetch again, because LoadData returns
             // early while _vm is set.
             _vm = null;
-            ((MenuItem)ToolbarItems[1]).Text = $"{(_token.Compress ? Strings.Compressed : Strings.Uncompressed)}";
+            ToolbarItems[1].Text = $"{(_token.Compress ? Strings.Compressed : Strings.Uncompressed)}";
             await LoadData();
             _vm?.SetLegends();
         }
@@ -183,7 +183,7 @@ namespace SyvaNix.Pages
             }
             // A customer name containing this phrase means the session has lapsed, not that the
             // member is missing.
-            if (details.CustName.ToLower().Contains("not found with "))
+            if (details.CustName.ToLower().Contains(RenveVoTokenModel.NoDataMsg))
             {
                 await DisplayAlert(Strings.YouHaveBeenLoggedOut, Strings.YouMustLogInAgain, Strings.Ok);
                 await Navigation.PopToRootAsync();

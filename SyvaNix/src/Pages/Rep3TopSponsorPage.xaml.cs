@@ -186,7 +186,7 @@ namespace SyvaNix.Pages
 				return;
 			}
 
-			if (details.CustName.ToLower().Contains("not found with "))
+			if (details.CustName.ToLower().Contains(RenveVoTokenModel.NoDataMsg))
 			{
 				await DisplayAlert(Strings.YouHaveBeenLoggedOut, Strings.YouMustLogInAgain, Strings.Ok);
 				await Navigation.PopToRootAsync();

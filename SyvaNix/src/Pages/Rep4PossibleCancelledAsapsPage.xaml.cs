@@ -172,7 +172,7 @@ namespace SyvaNix.Pages
 
             // A customer name containing this text is treated as an expired session, the same way
             // as the no-data marker in the report.
-            if (customer.CustName.ToLower().Contains("not found with "))
+            if (customer.CustName.ToLower().Contains(RenveVoTokenModel.NoDataMsg))
             {
                 await DisplayAlert(Strings.YouHaveBeenLoggedOut, Strings.YouMustLogInAgain, Strings.Ok);
                 await Navigation.PopToRootAsync();

@@ -182,7 +182,7 @@ namespace SyvaNix.Pages
 
 			// A customer name containing this text is taken as a sign that the session has
 			// expired.
-			if (data.CustName.ToLower().Contains("not found with "))
+			if (data.CustName.ToLower().Contains(RenveVoTokenModel.NoDataMsg))
 			{
 				await DisplayAlert(Strings.YouHaveBeenLoggedOut, Strings.YouMustLogInAgain, Strings.Ok);
 				await Navigation.PopToRootAsync();

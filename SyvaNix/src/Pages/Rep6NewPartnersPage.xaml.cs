@@ -208,7 +208,7 @@ namespace SyvaNix.Pages
 
             // A details name containing this phrase is taken as a lost session rather than a
             // missing member.
-            if (d.CustName.ToLower().Contains("not found with "))
+            if (d.CustName.ToLower().Contains(RenveVoTokenModel.NoDataMsg))
             {
                 await DisplayAlert(Strings.YouHaveBeenLoggedOut, Strings.YouMustLogInAgain, Strings.Ok);
                 await Navigation.PopToRootAsync();

@@ -144,7 +144,7 @@ namespace SyvaNix.Pages
 				return;
 			}
 			// This customer-name text marks an expired session rather than a missing member.
-			if (data.CustName.ToLower().Contains("not found with "))
+			if (data.CustName.ToLower().Contains(RenveVoTokenModel.NoDataMsg))
 			{
 				await DisplayAlert(Strings.YouHaveBeenLoggedOut, Strings.YouMustLogInAgain, Strings.Ok);
 				await Navigation.PopToRootAsync();

@@ -158,7 +158,7 @@ namespace SyvaNix.Pages
             }
             // A customer name containing this text is treated as a logged-out session, matching
             // the check in LoadData.
-            if (detailsModel.CustName.ToLower().Contains("not found with "))
+            if (detailsModel.CustName.ToLower().Contains(RenveVoTokenModel.NoDataMsg))
             {
                 await DisplayAlert(Strings.YouHaveBeenLoggedOut, Strings.YouMustLogInAgain, Strings.Ok);
                 await Navigation.PopToRootAsync();

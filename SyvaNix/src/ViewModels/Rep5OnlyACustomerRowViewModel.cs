@@ -113,7 +113,7 @@ namespace SyvaNix.ViewModels
             Level = row.DownLevel.ToString();
             // IntLevel keeps the numeric level so the screen can group and order by it; Level is
             // only its text.
-            IntLevel = (int)row.DownLevel;
+            IntLevel = row.DownLevel;
             Pin = row.PinNumber.ToString();
 
             BackColor = backColor;

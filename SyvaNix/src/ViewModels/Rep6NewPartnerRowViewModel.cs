@@ -100,7 +100,7 @@ namespace SyvaNix.ViewModels
             PersonalVolume = row.Ip;
             Pv = FormatIp(row.Ip, culture);
             Level = row.DownLvl.ToString();
-            IntLevel =(int)row.DownLvl;
+            IntLevel = row.DownLvl;
             Pin = row.PinNumber.ToString();
             // The flag is shown as the localized Y or N text.
             Asap = row.IsAsap ? Strings.Y : Strings.N;

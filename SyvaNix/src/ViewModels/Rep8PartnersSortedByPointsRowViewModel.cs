@@ -206,7 +206,6 @@ namespace SyvaNix.ViewModels
 
             // Phone is trimmed but gets no lone-comma substitution.
             Phone = row.Telephone.Trim();
-            // DownLevel is assigned straight to the int IntLevel, with no cast.
             IntLevel = row.DownLevel;
             Level = row.DownLevel.ToString();
             MtdRank = row.MtdRank;
@@ -232,7 +231,7 @@ namespace SyvaNix.ViewModels
                     TextColor = Color.Green;
                     break;
                 case "orange":
-                    TextColor = Color.FromRgb((byte)243, (byte)132, (byte)00);
+                    TextColor = Color.FromRgb(243, 132, 0);
                     break;
                 default:
                     TextColor = Color.Black;
