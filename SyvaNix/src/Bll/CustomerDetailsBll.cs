@@ -39,8 +39,7 @@ namespace SyvaNix.Bll
                                 { "Pin", token.Pin.ToString() }});
                 }
                 // Pauses half a second before logging in again.
-                var wait = Task.Delay(500);
-                await wait;
+                await Task.Delay(500);
                 var newTicket = await new LoginBll().Login(token);
                 if (newTicket == null)
                     return new CustomerDetailModel { CustName = RenveVoTokenModel.NoDataMsg };

@@ -46,8 +46,7 @@ namespace SyvaNix.Bll
                                 { "Pin", token.Pin.ToString() }});
                 }
 
-                var wait = Task.Delay(500);
-                await wait;
+                await Task.Delay(500);
                 // Re-login before the next attempt; on failure a single marker row is returned.
                 var newTicket = await new LoginBll().Login(token);
                 if (newTicket == null)

@@ -45,8 +45,7 @@ namespace SyvaNix.Bll
                 }
 
                 // Half-second pause before requesting a new ticket.
-                var wait = Task.Delay(500);
-                await wait;
+                await Task.Delay(500);
                 var newTicket = await new LoginBll().Login(token);
                 if (newTicket == null)
                     return new[]{new Rep3TopSponsorsRowModel {FName1 = RenveVoTokenModel.NoDataMsg}};

@@ -45,8 +45,7 @@ namespace SyvaNix.Bll
                 }
 
                 // Half-second pause before requesting a new ticket.
-                var wait = Task.Delay(500);
-                await wait;
+                await Task.Delay(500);
                 // If the re-login yields no ticket, a single marker row is returned instead of
                 // retrying.
                 var newTicket = await new LoginBll().Login(token);

@@ -50,8 +50,7 @@ namespace SyvaNix.Bll
                     }
 
                     // Half-second pause before requesting a new ticket.
-                    var wait = Task.Delay(500);
-                    await wait;
+                    await Task.Delay(500);
                     newTicket = await new LoginBll().Login(token);
                     if (newTicket == null)
                         return new[] { new Rep5OnlyACustomerRowModel { FName1 = RenveVoTokenModel.NoDataMsg } };

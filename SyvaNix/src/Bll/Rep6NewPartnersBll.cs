@@ -51,8 +51,7 @@ namespace SyvaNix.Bll
             // returned like real data.
             if (_data != null && _data.Length != 0)
             {
-                var boundDesc = (from d in _data orderby d.DownLvl, d.FName1, d.FName2 select d);
-                return boundDesc.ToArray();
+                return (from d in _data orderby d.DownLvl, d.FName1, d.FName2 select d).ToArray();
             }
             return new Rep6NewPartnersRowModel[] { };
         }

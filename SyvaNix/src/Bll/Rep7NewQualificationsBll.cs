@@ -45,8 +45,7 @@ namespace SyvaNix.Bll
             if (_data != null && _data.Length != 0)
             {
                 // Rows are sorted by name first, then by current rank and the UplineDiamond field.
-                var boundDesc = (from d in _data orderby d.FName1, d.CurrentRank, d.UplineDiamond select d);
-                return boundDesc.ToArray();
+                return (from d in _data orderby d.FName1, d.CurrentRank, d.UplineDiamond select d).ToArray();
             }
             return new Rep7NewQualificationsRowModel[] { };
         }

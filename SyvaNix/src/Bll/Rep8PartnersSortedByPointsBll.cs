@@ -46,8 +46,7 @@ namespace SyvaNix.Bll
             if (_data != null && _data.Length != 0)
             {
                 // Rows are reordered client-side by level, then name, with MtdRank last.
-                var boundDesc = (from d in _data orderby d.DownLevel, d.Fname1, d.Fname2, d.MtdRank select d);
-                return boundDesc.ToArray();
+                return (from d in _data orderby d.DownLevel, d.Fname1, d.Fname2, d.MtdRank select d).ToArray();
             }
             return new Rep8PartnersSortedByPointsRowModel[] { };
         }

@@ -14,33 +14,31 @@ namespace SyvaNix.Helpers
 		{
 			// The blue padding of 3 around a white padding of 2 draws a two-tone frame around the
 			// blue content panel.
-			StackLayout stackLayout = new StackLayout()
+			StackLayout blueFrame = new StackLayout()
 			{
 				Padding = 3,
 				BackgroundColor = Color.Blue
 			};
-			StackLayout stackLayout1 = new StackLayout()
+			StackLayout whiteFrame = new StackLayout()
 			{
 				BackgroundColor = Color.White,
 				Padding = 2
 			};
-			StackLayout stackLayout2 = stackLayout1;
-			stackLayout.Children.Add(stackLayout2);
-			StackLayout stackLayout3 = new StackLayout()
+			blueFrame.Children.Add(whiteFrame);
+			StackLayout panel = new StackLayout()
 			{
 				Orientation = StackOrientation.Vertical,
 				BackgroundColor = Color.Blue
 			};
-			StackLayout stackLayout4 = stackLayout3;
-			stackLayout1.Children.Add(stackLayout4);
+			whiteFrame.Children.Add(panel);
 			Label label = new Label()
 			{
 				TextColor = Color.FromHex("#FFFF00"),
 				FontSize = Device.GetNamedSize(NamedSize.Small, typeof(Label))
 			};
 			label.SetBinding(Label.TextProperty, "YellowText");
-			stackLayout4.Children.Add(label);
-			StackLayout stackLayout5 = new StackLayout()
+			panel.Children.Add(label);
+			StackLayout stateRow = new StackLayout()
 			{
 				Orientation = StackOrientation.Horizontal
 			};
@@ -51,14 +49,14 @@ namespace SyvaNix.Helpers
 				WidthRequest = 200
 			};
 			lblCompression.SetBinding(Label.TextProperty, "CompressionState");
-			stackLayout5.Children.Add(lblCompression);
+			stateRow.Children.Add(lblCompression);
 			lblLevel = new Label()
 			{
 				FontSize = Device.GetNamedSize(NamedSize.Small, typeof(Label)),
 				TextColor = Color.FromHex("#FFFF00")
 			};
 			lblLevel.SetBinding(Label.TextProperty, "LevelState");
-			stackLayout5.Children.Add(lblLevel);
+			stateRow.Children.Add(lblLevel);
 			imgSearch = new Image()
 			{
 				Source = "Search32.png",
@@ -66,8 +64,8 @@ namespace SyvaNix.Helpers
 				HeightRequest = 20,
 				HorizontalOptions = LayoutOptions.EndAndExpand
 			};
-			stackLayout5.Children.Add(imgSearch);
-			StackLayout stackLayout6 = new StackLayout()
+			stateRow.Children.Add(imgSearch);
+			StackLayout sortedByRow = new StackLayout()
 			{
 				Orientation = StackOrientation.Horizontal
 			};
@@ -77,8 +75,8 @@ namespace SyvaNix.Helpers
 				TextColor = Color.White
 			};
 			lblSortBy.SetBinding(Label.TextProperty, "SortedBy");
-			stackLayout6.Children.Add(lblSortBy);
-			StackLayout stackLayout7 = new StackLayout()
+			sortedByRow.Children.Add(lblSortBy);
+			StackLayout sortRow = new StackLayout()
 			{
 				Orientation = StackOrientation.Horizontal
 			};
@@ -88,13 +86,13 @@ namespace SyvaNix.Helpers
 				TextColor = Color.FromHex("#FFFF00")
 			};
 			lblSort.SetBinding(Label.TextProperty, "SortBy");
-			stackLayout7.Children.Add(lblSort);
+			sortRow.Children.Add(lblSort);
 			// The three rows go in after the yellow label, so the order from top to bottom is
 			// label, state row, sorted-by row, sort row.
-			stackLayout4.Children.Add(stackLayout5);
-			stackLayout4.Children.Add(stackLayout6);
-			stackLayout4.Children.Add(stackLayout7);
-			return stackLayout;
+			panel.Children.Add(stateRow);
+			panel.Children.Add(sortedByRow);
+			panel.Children.Add(sortRow);
+			return blueFrame;
 		}
 	}
 }

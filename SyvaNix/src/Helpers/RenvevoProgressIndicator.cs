@@ -41,7 +41,6 @@ namespace SyvaNix.Helpers
 			// caption.
 			if (!string.IsNullOrEmpty(text))
 			{
-				IList<View> views = this._sl.Children;
 				Label label = new Label()
 				{
 					Text = text,
@@ -51,7 +50,7 @@ namespace SyvaNix.Helpers
 					HorizontalTextAlignment = TextAlignment.Center,
 					VerticalOptions = LayoutOptions.CenterAndExpand
 				};
-				views.Add(label);
+				this._sl.Children.Add(label);
 			}
 			this._sl.Children.Add(activityIndicator);
 		}
@@ -65,9 +64,9 @@ namespace SyvaNix.Helpers
 			// Any view added to the parent while the indicator showed is dropped here. Calling
 			// Dismiss twice puts the same saved views back again.
 			this._sl.Children.Clear();
-			foreach (View _savedView in this._savedViews)
+			foreach (View savedView in this._savedViews)
 			{
-				this._sl.Children.Add(_savedView);
+				this._sl.Children.Add(savedView);
 			}
 		}
 	}

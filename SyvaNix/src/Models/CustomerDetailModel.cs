@@ -60,16 +60,16 @@ namespace SyvaNix.Models
                 // Street "1 Oak", City "Rome", State "GA", Zip "30161", Country "US" it gives "Pin
                 // 12 - Ann\r\n1 Oak\r\nRome GA 30161 US". Blank or whitespace parts become empty,
                 // leaving their spaces and breaks.
-                var tmpStr = $"Pin {PinNumber} - {((string.IsNullOrWhiteSpace(CustName) ? "" : CustName.Trim()))}\r\n{((string.IsNullOrWhiteSpace(Street) ? "" : Street.Trim()))}\r\n";
+                var tmpStr = $"Pin {PinNumber} - {(string.IsNullOrWhiteSpace(CustName) ? "" : CustName.Trim())}\r\n{(string.IsNullOrWhiteSpace(Street) ? "" : Street.Trim())}\r\n";
 
                 // Street2 gets its own line only when it has content, so a missing second street
                 // leaves no blank line.
                 if (!string.IsNullOrWhiteSpace(Street2))
-                    tmpStr += $"{((Street2.Trim()))}\r\n";
+                    tmpStr += $"{Street2.Trim()}\r\n";
 
-                tmpStr += $"{((string.IsNullOrWhiteSpace(City) ? "" : City.Trim()))} {((string.IsNullOrWhiteSpace(State) ? "" : State.Trim()))} ";
-                tmpStr += $"{((string.IsNullOrWhiteSpace(Zip) ? "" : Zip.Trim()))} ";
-                tmpStr += $"{((string.IsNullOrWhiteSpace(Country) ? "" : Country.Trim()))}";
+                tmpStr += $"{(string.IsNullOrWhiteSpace(City) ? "" : City.Trim())} {(string.IsNullOrWhiteSpace(State) ? "" : State.Trim())} ";
+                tmpStr += $"{(string.IsNullOrWhiteSpace(Zip) ? "" : Zip.Trim())} ";
+                tmpStr += $"{(string.IsNullOrWhiteSpace(Country) ? "" : Country.Trim())}";
 
                 return tmpStr;
             }

@@ -184,9 +184,9 @@ namespace SyvaNix.ViewModels
         /// This is public so other code can raise a change for any property name. ?. reads the
         /// handler once, so a handler removed meanwhile is not called as null.
         /// </summary>
-        public void OnPropertyChanged([CallerMemberName] string name1 = null)
+        public void OnPropertyChanged([CallerMemberName] string name = null)
         {
-            PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(name1));
+            PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(name));
         }
 
         /// <summary>
@@ -219,35 +219,27 @@ namespace SyvaNix.ViewModels
             return ip.ToString("c", ic);
         }
 
-        public static String FormatOsrp(String o, bool killAllSpaces = false)
+        public static String FormatOsrp(String osrp, bool killAllSpaces = false)
         {
-            if (o.Contains("OSRP:"))
+            if (osrp.Contains("OSRP:"))
             {
                 // Drops everything up to and including "OSRP:".
-                o = o.Substring(o.IndexOf("OSRP:") + 5);
+                osrp = osrp.Substring(osrp.IndexOf("OSRP:") + 5);
             }
-            int dashIndex = o.IndexOf('-');
-
-            var v = o.Split('-');
+            var parts = osrp.Split('-');
             // Only a single dash gets reformatted. With none or several, the trimmed input is
             // returned. Example: "AB 12-Text" gives "AB12 - Text".
-            if (v.Length == 2)
+            if (parts.Length == 2)
             {
-                while (v[0].IndexOf(' ') > -1)
+                while (parts[0].IndexOf(' ') > -1)
                 {
-                    v[0] = v[0].Remove(v[0].IndexOf(' '), 1);
+                    parts[0] = parts[0].Remove(parts[0].IndexOf(' '), 1);
                 }
 
-                return $"{v[0]} - {v[1].Trim()}";
+                return $"{parts[0]} - {parts[1].Trim()}";
             }
 
-            if (dashIndex == -1)
-            {
-                dashIndex = 100;
-            }
-
-            o = o.Trim();
-            return o;
+            return osrp.Trim();
         }
 
         public static void SplitOsrp(String osrpIn, out String osrpOut, out String osrpText)

@@ -124,7 +124,6 @@ namespace SyvaNix.ViewModels
             WelcomeMessage = Strings.WelcomeMessage;
             NextButtonText = Strings.NextButtonText;
             PreviousButtonText = Strings.PreviousButtonText;
-            NextButtonText = Strings.NextButtonText;
             IsNextVisible = true;
             IsPreviousVisible = false;
             WizardText = Strings.WizardText;
