@@ -6,15 +6,15 @@ namespace SyvaNix.Helpers
 	{
 		public static Color LpOrange;
 
-		public static Color Lpyellow;
+		public static Color LpYellow;
 
-		public static Color Lpgray;
+		public static Color LpGray;
 
 		static Constants()
 		{
 			Constants.LpOrange = Color.FromHex("#F57B20");
-			Constants.Lpyellow = Color.FromHex("#FFF0BD");
-			Constants.Lpgray = Color.FromHex("#36424A");
+			Constants.LpYellow = Color.FromHex("#FFF0BD");
+			Constants.LpGray = Color.FromHex("#36424A");
 		}
 	}
 }

@@ -35,9 +35,9 @@ namespace SyvaNix.Pages
             // log in and navigate several times.
             if (LblForButton.GestureRecognizers.Count > 0)
                 return;
-            var vc = new TapGestureRecognizer();
-            vc.Tapped += VerifyCredentials_OnClicked;
-            LblForButton.GestureRecognizers.Add(vc);
+            var tapGestureRecognizer = new TapGestureRecognizer();
+            tapGestureRecognizer.Tapped += VerifyCredentials_OnClicked;
+            LblForButton.GestureRecognizers.Add(tapGestureRecognizer);
         }
 
         private async void VerifyCredentials_OnClicked(object sender, EventArgs e)

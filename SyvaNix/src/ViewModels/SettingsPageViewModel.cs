@@ -33,11 +33,11 @@ namespace SyvaNix.ViewModels
             set { _allowUsageTrackingText = value; OnPropertyChanged(nameof(AllowUsageTrackingText)); }
         }
 
-        string _SecuritySectionTitle;
+        string _securitySectionTitle;
         public string SecuritySectionTitle
         {
-            get { return _SecuritySectionTitle; }
-            set { _SecuritySectionTitle = value; OnPropertyChanged(nameof(SecuritySectionTitle)); }
+            get { return _securitySectionTitle; }
+            set { _securitySectionTitle = value; OnPropertyChanged(nameof(SecuritySectionTitle)); }
         }
 
         string _mappingSectionTitle;
