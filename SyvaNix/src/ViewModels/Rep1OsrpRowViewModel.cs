@@ -73,12 +73,12 @@ namespace SyvaNix.ViewModels
         /// The level string must parse as an integer. int.Parse throws on anything else, including
         /// null.
         /// </summary>
-        public Rep1OsrpRowViewModel(string name, string sponsor, string legOwner, string oSrp, string level, Color backColor)
+        public Rep1OsrpRowViewModel(string name, string sponsor, string legOwner, string osrp, string level, Color backColor)
         {
             Name = name;
             Sponsor = sponsor;
             LegOwner = legOwner;
-            Osrp = oSrp;
+            Osrp = osrp;
             Level = level;
             IntLevel = int.Parse(Level);
             BackColor = backColor;

@@ -103,7 +103,7 @@ namespace SyvaNix.ViewModels
             {
                 // If "]" comes before "[", the computed length is negative and Substring throws.
                 textNote = textInfo.Substring(textInfo.IndexOf('[') + 1, (textInfo.IndexOf(']') - textInfo.IndexOf('[') - 1));
-                Note = String.Format(SyvaNix.ResourceFiles.Strings.Rep5AdditionalText, textNote); ;
+                Note = String.Format(SyvaNix.ResourceFiles.Strings.Rep5AdditionalText, textNote);
             }
             else
             {
