@@ -126,7 +126,7 @@ namespace SyvaNix.Pages
                 return true;
             }
 
-            var p =
+            var indicator =
                 new RenvevoProgressIndicator(Content as StackLayout, Strings.PleaseWait);
             try
             {
@@ -161,7 +161,7 @@ namespace SyvaNix.Pages
             {
                 // The progress indicator is dismissed on every path, including the logout pop and
                 // any exception.
-                p.Dismiss();
+                indicator.Dismiss();
             }
             return true;
         }
@@ -181,8 +181,8 @@ namespace SyvaNix.Pages
                 return;
             }
 
-            var m = await bll.GetTheData(_token, row.PinNumber);
-            if (m == null)
+            var details = await bll.GetTheData(_token, row.PinNumber);
+            if (details == null)
             {
                 await DisplayAlert(Strings.DataNotAvailable, Strings.MemberMayNotBeVisible, Strings.Ok);
                 return;
@@ -190,14 +190,14 @@ namespace SyvaNix.Pages
 
             // A customer name containing this text is treated as an expired session. A null result
             // only means the member cannot be shown.
-            if (m.CustName.ToLower().Contains(RenveVoTokenModel.NoDataMsg))
+            if (details.CustName.ToLower().Contains(RenveVoTokenModel.NoDataMsg))
             {
                 // The session must have expired.
                 await DisplayAlert(Strings.YouHaveBeenLoggedOut, Strings.YouMustLogInAgain, Strings.Ok);
                 await Navigation.PopToRootAsync();
                 return;
             }
-            await Navigation.PushAsync(new CustomerDetailsPage(m, row.Name));
+            await Navigation.PushAsync(new CustomerDetailsPage(details, row.Name));
         }
 
         private void SearchBar_OnTextChanged(object sender, TextChangedEventArgs e)
@@ -211,8 +211,8 @@ namespace SyvaNix.Pages
             var rows = Level != 200
                 ? _vm.Data.Where(d => d.Level == Level.ToString())
                 : _vm.Data;
-            var parm = e?.NewTextValue?.Trim().ToLower();
-            if (string.IsNullOrWhiteSpace(parm))
+            var searchText = e?.NewTextValue?.Trim().ToLower();
+            if (string.IsNullOrWhiteSpace(searchText))
             {
                 lv.ItemsSource = rows;
                 return;
@@ -222,19 +222,19 @@ namespace SyvaNix.Pages
             // The else-if chain adds each row at most once, even when several fields match.
             foreach (var r in rows)
             {
-                if (!string.IsNullOrWhiteSpace(r.Name) && r.Name.ToLower().Contains(parm))
+                if (!string.IsNullOrWhiteSpace(r.Name) && r.Name.ToLower().Contains(searchText))
                 {
                     newRows.Add(r);
                 }
-                else if (!string.IsNullOrWhiteSpace(r.Sponsor) && r.Sponsor.ToLower().Contains(parm))
+                else if (!string.IsNullOrWhiteSpace(r.Sponsor) && r.Sponsor.ToLower().Contains(searchText))
                 {
                     newRows.Add(r);
                 }
-                else if (!string.IsNullOrWhiteSpace(r.LegOwner) && r.LegOwner.ToLower().Contains(parm))
+                else if (!string.IsNullOrWhiteSpace(r.LegOwner) && r.LegOwner.ToLower().Contains(searchText))
                 {
                     newRows.Add(r);
                 }
-                else if (!string.IsNullOrWhiteSpace(r.Osrp) && r.Osrp.ToLower().Contains(parm))
+                else if (!string.IsNullOrWhiteSpace(r.Osrp) && r.Osrp.ToLower().Contains(searchText))
                 {
                     newRows.Add(r);
                 }

@@ -159,32 +159,32 @@ namespace SyvaNix.Pages
 				return;
 			var data = _vm.Data;
 
-			var c = (e.NewTextValue ?? string.Empty).Trim().ToLower();
+			var searchText = (e.NewTextValue ?? string.Empty).Trim().ToLower();
 
-			if (string.IsNullOrWhiteSpace(c))
+			if (string.IsNullOrWhiteSpace(searchText))
 			{
 				lv.ItemsSource = data;
 				return;
 			}
 
 			var list = new List<Rep7NewQualificationRowViewModel>();
-			foreach (var q in data)
+			foreach (var row in data)
 			{
-				if (!string.IsNullOrWhiteSpace(q.Name) && q.Name.ToLower().Contains(c))
+				if (!string.IsNullOrWhiteSpace(row.Name) && row.Name.ToLower().Contains(searchText))
 				{
-					list.Add(q);
+					list.Add(row);
 				}
-				else if (!string.IsNullOrWhiteSpace(q.Rank) && q.Rank.ToLower().Contains(c))
+				else if (!string.IsNullOrWhiteSpace(row.Rank) && row.Rank.ToLower().Contains(searchText))
 				{
-					list.Add(q);
+					list.Add(row);
 				}
-				else if (!string.IsNullOrWhiteSpace(q.UpDiamond) && q.UpDiamond.ToLower().Contains(c))
+				else if (!string.IsNullOrWhiteSpace(row.UpDiamond) && row.UpDiamond.ToLower().Contains(searchText))
 				{
-					list.Add(q);
+					list.Add(row);
 				}
-				else if (!string.IsNullOrWhiteSpace(q.Mtdqgv) && q.Mtdqgv.ToLower().Contains(c))
+				else if (!string.IsNullOrWhiteSpace(row.Mtdqgv) && row.Mtdqgv.ToLower().Contains(searchText))
 				{
-					list.Add(q);
+					list.Add(row);
 				}
 			}
 
