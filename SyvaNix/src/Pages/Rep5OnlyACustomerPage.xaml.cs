@@ -167,12 +167,12 @@ namespace SyvaNix.Pages
 
 		private async void Lv_OnItemTapped(object sender, ItemTappedEventArgs e)
 		{
-			var row1 = e.Item as Rep5OnlyACustomerRowViewModel;
+			var row = e.Item as Rep5OnlyACustomerRowViewModel;
 			var bll = new CustomerDetailsBll();
 
-			if (row1 == null) return;
+			if (row == null) return;
 
-			var data = await bll.GetTheData(_token, int.Parse(row1.Pin));
+			var data = await bll.GetTheData(_token, int.Parse(row.Pin));
 
 			if (data == null)
 			{
@@ -189,7 +189,7 @@ namespace SyvaNix.Pages
 				return;
 			}
 
-			await Navigation.PushAsync(new CustomerDetailsPage(data, row1.Name));
+			await Navigation.PushAsync(new CustomerDetailsPage(data, row.Name));
 
 		}
 
