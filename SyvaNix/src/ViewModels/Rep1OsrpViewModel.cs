@@ -30,12 +30,12 @@ namespace SyvaNix.ViewModels
             // Builds the level filter choices: one entry per distinct row level in ascending
             // order. For rows at levels 3, 1, 3, 2 this gives "1", "2", "3" before the All entries
             // are added.
-            var t = _data.GroupBy(d => d.IntLevel).Select(d => d.First()).OrderBy(d => d.IntLevel).Select(model => model.IntLevel.ToString()).ToList();
-            t.Add(Strings.All);
+            var levels = _data.GroupBy(d => d.IntLevel).Select(d => d.First()).OrderBy(d => d.IntLevel).Select(model => model.IntLevel.ToString()).ToList();
+            levels.Add(Strings.All);
             // Strings.All ends up both first and last, so with rows at levels 1 and 2 the array is
             // All, 1, 2, All. With no rows it is just All, All.
-            t.Insert(0, Strings.All);
-            UniqueLevels = t.ToArray();
+            levels.Insert(0, Strings.All);
+            UniqueLevels = levels.ToArray();
             SetLegends();
         }
 
@@ -61,8 +61,8 @@ namespace SyvaNix.ViewModels
             CompressionState = string.Format("{0} {1}", Strings.Compression, Token.Compress ? Strings.On : Strings.Off);
             // Uses the first report setting. A RepLevel of 20 or more shows as All rather than a
             // number, so 5 shows "5" and 20 shows All.
-            var rsc = Token.ReportSettings[0].RepLevel < 20 ? Token.ReportSettings[0].RepLevel.ToString() : Strings.All;
-            LevelState = string.Format("{0} {1}", Strings.Level, rsc);
+            var strLevel = Token.ReportSettings[0].RepLevel < 20 ? Token.ReportSettings[0].RepLevel.ToString() : Strings.All;
+            LevelState = string.Format("{0} {1}", Strings.Level, strLevel);
             CurrentSetting1 = string.Format("{0}        {1}", CompressionState, LevelState);
         }
     }

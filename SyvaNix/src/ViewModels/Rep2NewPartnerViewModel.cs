@@ -30,10 +30,10 @@ namespace SyvaNix.ViewModels
 
             // Builds one entry per distinct IntLevel in ascending numeric order, then wraps the
             // list with All at both ends. For example, levels 2, 1, 2 give All, 1, 2, All.
-            var t = _data.GroupBy(d => d.IntLevel).Select(d => d.First()).OrderBy(d => d.IntLevel).Select(model => model.IntLevel.ToString()).ToList();
-            t.Add(Strings.All);
-            t.Insert(0, Strings.All);
-            UniqueLevels = t.ToArray();
+            var levels = _data.GroupBy(d => d.IntLevel).Select(d => d.First()).OrderBy(d => d.IntLevel).Select(model => model.IntLevel.ToString()).ToList();
+            levels.Add(Strings.All);
+            levels.Insert(0, Strings.All);
+            UniqueLevels = levels.ToArray();
             SetLegends();
         }
 
@@ -70,8 +70,8 @@ namespace SyvaNix.ViewModels
             // This report reads the second report setting, so ReportSettings must hold at least
             // two entries. A RepLevel below 20 is shown as a number, and anything from 20 up is
             // shown as All.
-            var rsc = Token.ReportSettings[1].RepLevel < 20 ? Token.ReportSettings[1].RepLevel.ToString() : Strings.All;
-            LevelState = string.Format("{0} {1}", Strings.Level, rsc);
+            var strLevel = Token.ReportSettings[1].RepLevel < 20 ? Token.ReportSettings[1].RepLevel.ToString() : Strings.All;
+            LevelState = string.Format("{0} {1}", Strings.Level, strLevel);
             CurrentSetting1 = string.Format("{0}        {1}", CompressionState, LevelState);
         }
     }

@@ -28,10 +28,10 @@ namespace SyvaNix.ViewModels
 
             // The level filter lists All, then each distinct IntLevel in ascending order, then All
             // again. If there are no rows it holds only the two All entries.
-            var t = _data.GroupBy(d => d.IntLevel).Select(d => d.First()).OrderBy(d => d.IntLevel).Select(model => model.IntLevel.ToString()).ToList();
-            t.Add(Strings.All);
-            t.Insert(0, Strings.All);
-            UniqueLevels = t.ToArray();
+            var levels = _data.GroupBy(d => d.IntLevel).Select(d => d.First()).OrderBy(d => d.IntLevel).Select(model => model.IntLevel.ToString()).ToList();
+            levels.Add(Strings.All);
+            levels.Insert(0, Strings.All);
+            UniqueLevels = levels.ToArray();
             SetLegends();
         }
 
@@ -57,8 +57,8 @@ namespace SyvaNix.ViewModels
             CompressionState = string.Format("{0} {1}", Strings.Compression, Token.Compress ? Strings.On : Strings.Off);
             // This report reads the third report setting, index 2, so ReportSettings needs at
             // least three entries. A RepLevel of 20 or more reads as All.
-            var rsc = Token.ReportSettings[2].RepLevel < 20 ? Token.ReportSettings[2].RepLevel.ToString() : Strings.All;
-            LevelState = string.Format("{0} {1}", Strings.Level, rsc);
+            var strLevel = Token.ReportSettings[2].RepLevel < 20 ? Token.ReportSettings[2].RepLevel.ToString() : Strings.All;
+            LevelState = string.Format("{0} {1}", Strings.Level, strLevel);
             CurrentSetting1 = string.Format("{0}        {1}", CompressionState, LevelState);
         }
     }

@@ -30,10 +30,10 @@ namespace SyvaNix.ViewModels
             // The level choices are the distinct IntLevel values sorted numerically, with All both
             // before and after them. Levels 10 and 9 sort as 9, 10, because the sort runs on
             // numbers before they become text.
-            var t = _data.GroupBy(d => d.IntLevel).Select(d => d.First()).OrderBy(d => d.IntLevel).Select(model => model.IntLevel.ToString()).ToList();
-            t.Add(Strings.All);
-            t.Insert(0, Strings.All);
-            UniqueLevels = t.ToArray();
+            var levels = _data.GroupBy(d => d.IntLevel).Select(d => d.First()).OrderBy(d => d.IntLevel).Select(model => model.IntLevel.ToString()).ToList();
+            levels.Add(Strings.All);
+            levels.Insert(0, Strings.All);
+            UniqueLevels = levels.ToArray();
             SetLegends();
         }
 
@@ -72,8 +72,8 @@ namespace SyvaNix.ViewModels
             CompressionState = string.Format("{0} {1}", Strings.Compression, Token.Compress ? Strings.On : Strings.Off);
             // This report reads the fourth report setting, so ReportSettings needs at least four
             // entries. A RepLevel of 19 shows "19", and 20 or more shows All.
-            var rsc = Token.ReportSettings[3].RepLevel < 20 ? Token.ReportSettings[3].RepLevel.ToString() : Strings.All;
-            LevelState = string.Format("{0} {1}", Strings.Level, rsc);
+            var strLevel = Token.ReportSettings[3].RepLevel < 20 ? Token.ReportSettings[3].RepLevel.ToString() : Strings.All;
+            LevelState = string.Format("{0} {1}", Strings.Level, strLevel);
             CurrentSetting1 = string.Format("{0}        {1}", CompressionState, LevelState);
         }
     }

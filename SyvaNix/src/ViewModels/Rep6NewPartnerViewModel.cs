@@ -91,15 +91,15 @@ namespace SyvaNix.ViewModels
             }
 
             // DATOS PARA PICKERS
-            var taux = _data.GroupBy(d => d.IntLevel)
+            var levels = _data.GroupBy(d => d.IntLevel)
                             .Select(d => d.First())
                             .OrderBy(d => d.IntLevel)
                             .Select(model => model.IntLevel.ToString()).ToList();
-            taux.Add(Strings.All);
+            levels.Add(Strings.All);
 
-            taux.Insert(0, Strings.All);
+            levels.Insert(0, Strings.All);
 
-            UniqueLevels = taux.ToArray();
+            UniqueLevels = levels.ToArray();
             SetLegends();
         }
 
